@@ -1,0 +1,240 @@
+using UnityEngine;
+
+public enum ITEM_TYPE
+{
+	ITEM_BOMB = 0,
+	ITEM_SLOW,
+	ITEM_ALCHEMY,
+}
+
+/* 怪物id的枚举 */
+public enum ENEMY_TYPE
+{
+	ENEMY_NONE = -1,
+	ENEMY_ZOMBIE_GIRL = 0,
+	ENEMY_ZOMBIE_MINER,
+	ENEMY_ZOMBIE_PRISONER,
+	ENEMY_PUMPKINMAN,
+	ENEMY_QUEUE,
+	FIRE_BALL,
+	ENEMY_ZOMBIE_BUTCHER,
+	ENEMY_ZOMBIE_CANDY,
+	ENEMY_ZOMBIE_GEM,
+	ENEMY_ZOMBIE_DOG,
+	ENEMY_ZOMBIE_GHOST,
+	ENEMY_ZOMBIE_SPRINGBROTHER,
+}
+
+
+public enum DROPITEM_STATE
+{
+	STATE_NONE = 0,
+	STATE_DROP,		//掉落
+	STATE_STAY,		//停留
+	STATE_MOVE,		//移动
+}
+
+public enum MOVE_TYPE
+{
+	MOVE_LINE= 0,
+	MOVE_CROSS,
+	MOVE_CONFUSION,
+}
+
+/* 游戏状态 */
+public enum GAME_STATES
+{
+	STATE_PLAYING = 0,
+	STATE_PAUSE,
+	STATE_WIN,
+	STATE_LOSE,	
+}
+
+/* 奖励类型 */
+public enum REWARD_TYPE
+{
+	CANDY = 0,
+	GEM,
+	BOMB,
+	SLOW,
+	ALCHEMY,
+	SPECIAL,
+}
+/* 怪物状态  */
+public enum ENEMY_STATE
+{
+	STATE_NONE = 0,   //无状态
+	STATE_ATTACK,     //攻击状态
+	STATE_MOVE,       //移动状态
+	STATE_DEAD,		  //死亡状态
+	STATE_SKILL,	   //技能
+	STATE_LIGHTNING,   //闪电
+	STATE_FLY,	   //飞行
+	STATE_BEATTACK,	//被攻击
+	STATE_MOVE_LEFT,  //左移
+	STATE_MOVE_RIGHT,  //右移
+	STATE_FENCE_HITBACK,  //击打栅栏后状态
+	STATE_FENCE_HITDEAD,  //击打栅栏后状态
+}
+
+public enum FENCE_TYPE
+{
+	FENCE_PUMPKIN=0,
+	FENCE_IRON,
+	FENCE_DRAGON,
+};
+
+/* 栅栏状态  */
+public enum FENCE_STATE
+{
+	PERFECT = 0,
+	GOOD,
+	WEAK,
+	CRASH,
+	NONE,
+};
+
+/* 技能类型 */
+public enum SKILL_TYPE
+{
+	SKILL_FENCE = 0,
+	SKILL_LIGHTNING,
+	SKILL_BUFF,
+}
+
+/* 闪电类型 */
+public enum LIGHTNING_TYPE
+{
+	LIGHTNING_NORMAL = 0,
+	LIGHTNING_PULSE,
+	LIGHTNING_STORM,
+	LIGHTNING_NONE,
+}
+
+/* 状态类型 */
+public enum BUFF_TYPE
+{
+	BUFF_PRISONER = 0,
+	BUFF_CANDY,
+	BUFF_GEM,
+	BUFF_NONE,
+}
+public enum MESSAGE_TYPE
+{
+	MESSAGE_MOVE = 0,
+	MESSAGE_ATTACK,
+	MESSAGE_BEATTACK,
+	MESSAGE_DIE, 
+	MESSAGE_LIGHTNING,
+	MESSAGE_FLY,
+	MESSAGE_BOMBITEM,
+}
+
+public enum ACHIEVEMENT_TYPE
+{
+	FIRST_BLOOD = 0,
+	GIRL,
+	MINER,
+	PRISONER,
+	GHOST,
+	DOG,
+	SBROTHER,
+	BUTCHER,
+	QUEEN,
+	SURVIVAL_KILLED,
+	BOMB_USED,
+	DOUBLEHP_USED,
+	SLOW_USED,
+	INVINCIBLE_CLICKED,
+	FIRE_BALL,
+	PUMPKIN_MAN,
+	MAX_COMBO,
+	CANDY_USED,
+	GEM_USED,
+	GAME_OVER,
+	GAME_START,
+	FULL_EVERYDAY_LOGIN,
+	KILL_ALL_ZOMBIE_WITHOUT_FINGER,
+	STAR,
+	ZOMBIE_KILLED_NUM,
+	BENEVOLENT,
+	NONE = -1,
+}
+
+public enum EFFECT_TYPE
+{
+	PARTICLE_WOOD = 0,
+	INVINCIBLE_CLICKED,
+	EFFECT_COMBO,
+	EFFECT_BOMBITEM,
+	EFFECT_PASSIVE_LIT,
+	EFFECT_GETCURRENCY,
+	EFFECT_THUNDERBLOCK,
+	
+}
+
+public enum DropItem_Type
+{
+	DROPITEM_CANDY=0,
+	DROPITEM_GEM
+}
+
+public enum ICON_TYPE
+{
+	COPPER=0,
+	GOLD,
+}
+/* 奖励类别 */
+public enum PRESENT_TYPE
+{
+	NONE = -2,
+	NOT_NULL = -1,
+	GEM,
+	CANDY,
+	BOMB_ITEM,
+	SLOWDOWN_ITEM,
+	DOUBLEHP_ITEM,
+	CANDY_AND_DOUBLEHP,
+	CANDY_AND_SLOWDOWN,
+	CANDY_AND_BOMB,
+	SLOW_AND_DOUBLE,
+}
+
+/* 支付渠道 */
+public enum PAY_CHANNEL
+{
+	PC_NONE = 0,		// 无
+	PC_MM_WEAK = 1,		// 多媒体弱用户认证
+	PC_MM_STRONG = 2,	// 多媒体强用户认证
+	PC_GAME_BASE = 3,	// 游戏基地
+	PC_WOSTORE = 4,		// 联通沃商店
+	PC_LINK = 5,		// 第三方计费LINK
+	PC_EGAME_OFFLINE = 6,		// 电信 EGAME脱网
+	PC_EGAME_SURFING = 7,		// 电信 EGAME冲浪
+	PC_WOREADER = 8,	// 联通 沃阅读
+	PC_SINGLE_LINK = 9,	// 单网游无线LINK平台
+	PC_YUNYOU = 10,		// 单机游戏及网游计时计费接口
+	PC_GOOGLE = 11,		// google支付
+	PC_APPLE = 12,		// apple支付
+}
+
+/* 语言类型 */
+public enum LANGUAGE_TYPE
+{
+	ENGLISH = 0, /* 英文 */
+	CHINESE,	 /* 中文 */
+}
+	
+/* 平台类型 */
+public enum _PlatForm
+{
+	ANDROID = 0,
+	IOS,
+}
+
+public enum WAVE_TYPE
+{
+	WAVE_NORMAL = 0,
+	WAVE_LAST,
+	WAVE_BOSS,
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class ItemIndex : MonoBehaviour {
+
+    public int m_ItemIndex;
+
+}

@@ -1,0 +1,93 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+//时间返回是delegat类型
+public delegate void EventResult(params object[] args);
+
+public class ServerTime : MonoBehaviour
+{
+    private float waitTime = 20f;
+    private float yieldWait = 0.5f;
+    
+    private string dateString = string.Empty;
+
+    private int requestTimes = 2;
+
+    public static ServerTime m_pIns = null;
+
+    void Awake()
+    {
+        m_pIns = this;
+		DontDestroyOnLoad(this);
+        StartCoroutine(RequestServerTime());
+    }
+
+    void Start()
+    {
+
+    }
+
+
+    /// <summary>  
+    ///获取服务器时间
+    /// </summary>  
+    public IEnumerator RequestServerTime()
+    {
+        string url = "http://203.0.113.10/plugin/servertime.php";
+        Debug.Log("GetServerTime:" + url);
+        WWW wwwPost = new WWW(url);
+
+        float stop = Time.time + waitTime;
+        while (!wwwPost.isDone && stop > Time.time)
+        {
+            yield return new WaitForSeconds(yieldWait);
+        }
+
+        if (!wwwPost.isDone)
+        {
+            dateString = string.Empty;
+        }
+        else if (wwwPost.error != null)
+        {
+            dateString = string.Empty;
+        }
+        else if (wwwPost.text.StartsWith("DATE:"))
+        {
+            dateString = wwwPost.text.Replace("DATE:", string.Empty);
+            Debug.Log("Get Server Time:" + dateString);
+            if (OnGetServerTimeSuccess != null)
+            {
+                OnGetServerTimeSuccess(dateString);
+            }
+        }
+        else
+        {
+            dateString = string.Empty;
+        }
+
+        if (dateString == string.Empty)
+        {
+            if (requestTimes > 0)
+            {
+                requestTimes--;
+                StartCoroutine(RequestServerTime());
+            }
+            else
+            {
+                if (OnGetServerTimeFailed != null)
+                {
+                    OnGetServerTimeFailed(dateString);
+                }
+            }
+        }
+    }
+
+    public string DateString
+    {
+        get { return dateString; }
+    }
+
+    public static event EventResult OnGetServerTimeSuccess;
+    public static event EventResult OnGetServerTimeFailed;
+}
