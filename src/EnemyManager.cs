@@ -134,7 +134,7 @@ public class EnemyManager : MonoBehaviour {
     //刷一波怪物
     private bool CreateEnemyWave()
     {
-        if (GameRunningData.m_pInstance.m_GameState != GAME_STATES.STATE_RUNNING)
+        if (GameRunningData.m_pInstance.m_GameState != GAME_STATES.STATE_PLAYING)
         {//游戏结束啦！
             Debug.Log("游戏结束状态");
             return false;
@@ -347,7 +347,7 @@ public class EnemyManager : MonoBehaviour {
             return;
         }
 
-        if (LevelManager.m_pInstance.m_GameState != GAME_STATES.STATE_RUNNING)
+        if (LevelManager.m_pInstance.m_GameState != GAME_STATES.STATE_PLAYING)
         {//游戏结束啦！
             return;
         }
@@ -503,7 +503,7 @@ public class EnemyManager : MonoBehaviour {
             enemyZombieMiner.SetActive(false);
             enemyZombieMiner.name = "Zombie_Miner";
 
-            GameObject enemyZombiePumPkin = Instantiate(m_EnemyData[(int)ENEMY_TYPE.ENEMY_ZOMBIE_PUMPKIN], Common.DEAD_ENEMY_POS, Quaternion.identity) as GameObject;
+            GameObject enemyZombiePumPkin = Instantiate(m_EnemyData[(int)ENEMY_TYPE.ENEMY_PUMPKINMAN], Common.DEAD_ENEMY_POS, Quaternion.identity) as GameObject;
             m_EnemyDeadPool.Add(enemyZombiePumPkin);
             enemyZombiePumPkin.SetActive(false);
             enemyZombiePumPkin.name = "Zombie_Pumpkin";
@@ -521,17 +521,17 @@ public class EnemyManager : MonoBehaviour {
             enemyFireBall.SetActive(false);
             enemyFireBall.name = "FireBall";
 
-            GameObject enemyGhost = Instantiate(m_EnemyData[(int)ENEMY_TYPE.ENEMY_GHOST], Common.DEAD_ENEMY_POS, Quaternion.identity) as GameObject;
+            GameObject enemyGhost = Instantiate(m_EnemyData[(int)ENEMY_TYPE.ENEMY_ZOMBIE_GHOST], Common.DEAD_ENEMY_POS, Quaternion.identity) as GameObject;
             m_EnemyDeadPool.Add(enemyGhost);
             enemyGhost.SetActive(false);
             enemyGhost.name = "EnemyGhost";
 
-            GameObject enemySBrother = Instantiate(m_EnemyData[(int)ENEMY_TYPE.ENEMY_SBROTHER], Common.DEAD_ENEMY_POS, Quaternion.identity) as GameObject;
+            GameObject enemySBrother = Instantiate(m_EnemyData[(int)ENEMY_TYPE.ENEMY_ZOMBIE_SPRINGBROTHER], Common.DEAD_ENEMY_POS, Quaternion.identity) as GameObject;
             m_EnemyDeadPool.Add(enemySBrother);
             enemySBrother.SetActive(false);
             enemySBrother.name = "EnemySBrother";
 
-            GameObject zombieQueen = Instantiate(m_EnemyData[(int)ENEMY_TYPE.ENEMY_QUEEN], Common.DEAD_ENEMY_POS, Quaternion.identity) as GameObject;
+            GameObject zombieQueen = Instantiate(m_EnemyData[(int)ENEMY_TYPE.ENEMY_QUEUE], Common.DEAD_ENEMY_POS, Quaternion.identity) as GameObject;
             m_EnemyDeadPool.Add(zombieQueen);
             zombieQueen.SetActive(false);
             zombieQueen.name = "Queen";

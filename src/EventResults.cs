@@ -1,5 +1,3 @@
-using Light;
-
 /// <summary>
 /// EventResult
 /// </summary>

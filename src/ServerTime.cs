@@ -2,9 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
-//时间返回是delegat类型
-public delegate void EventResult(params object[] args);
-
 public class ServerTime : MonoBehaviour
 {
     private float waitTime = 20f;

@@ -1,31 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// 怪物的状态基类
-/// </summary>
-public class EnemyStateBase 
-{
-    protected GameObject m_Enemy;                   //僵尸的克隆
-    protected ZombieBase m_EnemyScript;             //僵尸脚本组件的实例
-
-    protected ENEMY_STATE m_EnemyState;             //当前僵尸的状态
-
-    public EnemyStateBase()
-    {
-
-    }
-
-    public virtual void BeginState(GameObject kEnemy) { }
-
-    public virtual void EndState() { }
-
-    public virtual void ProcessLogic() { }
-    public virtual void ProcessCollision(Collider other) { }
-    public virtual void OnAnimEvent(string animName) { }
-    public virtual void ProcessMessage(MessageBase msg) { }
-
-}
-
 //状态层次：PUBLIC->MOVE->MOVELEFT,MOVERIGHT,OTHER
 //同级状态不可互相转化
 public class EnemyStateMove : EnemyStateBase
