@@ -13,6 +13,9 @@ public class ServerTime : MonoBehaviour
 
     public static ServerTime m_pIns = null;
 
+    // Address of the server-time page; set it before the object activates (Awake requests it).
+    public string m_ServerTimeUrl = "http://203.0.113.10/plugin/servertime.php";
+
     void Awake()
     {
         m_pIns = this;
@@ -31,7 +34,7 @@ public class ServerTime : MonoBehaviour
     /// </summary>  
     public IEnumerator RequestServerTime()
     {
-        string url = "http://203.0.113.10/plugin/servertime.php";
+        string url = m_ServerTimeUrl;
         Debug.Log("GetServerTime:" + url);
         WWW wwwPost = new WWW(url);
 

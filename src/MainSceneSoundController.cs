@@ -1,0 +1,34 @@
+/*
+ * The Main scene's sound effects (buttons, prizes, equip), played once each on m_AudioSource; clips
+ * are looked up by name.
+ */
+using UnityEngine;
+
+public class MainSceneSoundController : MonoBehaviour
+{
+    public static MainSceneSoundController m_pInstance = null;
+
+    public AudioSource m_AudioSource;
+    public AudioClip[] m_Clips = new AudioClip[0];     // named as the callers name them ("Button_Click", ...)
+
+    void Awake()
+    {
+        m_pInstance = this;
+    }
+
+    public void PlaySoundByName(string kName)
+    {
+        AudioClip clip = System.Array.Find(m_Clips, c => c.name == kName);
+        if (clip != null)
+        {
+            RefreshVolume();
+            m_AudioSource.PlayOneShot(clip);
+        }
+    }
+
+    // Silent while the volume switch is off
+    public void RefreshVolume()
+    {
+        m_AudioSource.mute = !GameRunningData.m_pInstance.m_bCanChangeVolume;
+    }
+}

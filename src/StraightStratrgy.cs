@@ -1,0 +1,9 @@
+/*
+ * MOVE_LINE: straight down the lane.
+ */
+public class StraightStratrgy : MoveStrategyBase
+{
+    public StraightStratrgy(float kSpeed) : base(kSpeed, 0f, 0f)
+    {
+    }
+}
