@@ -58,7 +58,10 @@ public static class Program
             }
             catch (Exception e)
             {
-                Console.WriteLine("error: " + (e is TargetInvocationException && e.InnerException != null ? e.InnerException : e));
+                if (e is TargetInvocationException && e.InnerException != null)
+                    e = e.InnerException;
+                string at = (e.StackTrace ?? "").Split('\n')[0].Trim();
+                Console.WriteLine("error: " + e.GetType().Name + ": " + e.Message + (at.Length > 0 ? " (" + at + ")" : ""));
             }
             Report();
         }

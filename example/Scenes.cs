@@ -21,7 +21,8 @@ public static class Scenes
     // The loaded scene's named objects: explicit ones and the placeholders, by field name.
     public static Dictionary<string, GameObject> Named = new Dictionary<string, GameObject>();
 
-    static List<GameObject> s_ToActivate = new List<GameObject>();
+    static List<GameObject> s_Built = new List<GameObject>();
+    static HashSet<GameObject> s_Hidden = new HashSet<GameObject>();
     static List<Component> s_New = new List<Component>();
 
     static readonly Type[] PersistentObjects = {
@@ -98,8 +99,7 @@ public static class Scenes
             Obj(t.Name, t);
         ItemButton("m_SlowDownBtn", "m_SlowDownAnimator", typeof(ItemSlownDown));
         ItemButton("m_DoubleHPbtn", "m_DoubleHPAnimator", typeof(ItemDoubleHP));
-        GameObject lastWave = Obj("m_LastWaveObj", typeof(LastWaveReset));
-        s_ToActivate.Remove(lastWave);                                // shown by the last wave
+        Hidden(Obj("m_LastWaveObj", typeof(LastWaveReset)));           // shown by the last wave
         Prefabs.Make(candy.transform, gem.transform);
         Get<EnemyManager>().m_EnemyData = Prefabs.Enemies;
         Get<EffectManager>().m_EffectData = Prefabs.Effects;
@@ -133,7 +133,8 @@ public static class Scenes
     {
         Components.RemoveAll(c => c == null);
         Named = new Dictionary<string, GameObject>();
-        s_ToActivate = new List<GameObject>();
+        s_Built = new List<GameObject>();
+        s_Hidden = new HashSet<GameObject>();
         s_New = new List<Component>();
     }
 
@@ -141,10 +142,11 @@ public static class Scenes
     {
         foreach (Component c in s_New)
             Inspector.Fill(c, Named);
-        foreach (GameObject go in s_ToActivate)
+        foreach (GameObject go in s_Built)
             Clips.Register(go);
-        foreach (GameObject go in s_ToActivate)
-            go.SetActive(true);
+        foreach (GameObject go in s_Built)
+            if (!s_Hidden.Contains(go))
+                go.SetActive(true);
     }
 
     // A scene object, inactive until End, with a blank Animator (art) and the given components;
@@ -165,8 +167,15 @@ public static class Scenes
             Named["m_" + t.Name] = go;
         }
         Named[name] = go;
-        s_ToActivate.Add(go);
+        s_Built.Add(go);
         return go;
+    }
+
+    // An object the scene starts with hidden, shown by the code like a window.
+    static void Hidden(GameObject go)
+    {
+        s_Hidden.Add(go);
+        Inspector.Windows.Add(go);
     }
 
     // A drop's counter: the flying candy or gem ends at its 2D collider.

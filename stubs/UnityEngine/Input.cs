@@ -17,8 +17,8 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width { get; set; } = 960;
-        public static int height { get; set; } = 640;
+        public static int width { get; set; } = 480;
+        public static int height { get; set; } = 800;
     }
 
     // Edges (Down/Up/KeyDown) last one frame. On Android and iPhone players the left mouse button

@@ -133,7 +133,8 @@ namespace UnityEngine
         public Component GetComponent(string type)
         {
             foreach (Component c in engComponents)
-                if (c.GetType().Name == type && !c.engDestroyed) return c;
+                for (System.Type t = c.GetType(); t != null && !c.engDestroyed; t = t.BaseType)
+                    if (t.Name == type) return c;
             return null;
         }
 

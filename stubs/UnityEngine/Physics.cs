@@ -6,7 +6,7 @@ namespace UnityEngine
     // Orthographic: screen pixels map to world x/y around the camera's position.
     public class Camera : Behaviour
     {
-        public float orthographicSize = 3.2f;
+        public float orthographicSize = 4f;
 
         public static Camera main
         {
