@@ -41,6 +41,7 @@ public static class Inspector
         {"m_WinSlecetSceneBG", "windowSelectSceneBG"}, {"m_TreasureBtn", "treasureButton"}, {"m_WinMain", "windowMain"},
         {"m_GamePauseWindwo", "m_GamePauseWindow"}, {"m_StarMiddle", "m_Star_Middle"}, {"m_StarRight", "m_Star_Right"},
         {"m_StarLight", "m_Star_Light"}, {"enemyProgressBar", "m_UISlider"}, {"m_AdaptionObjRoot", "m_ScreenAdaption"},
+        {"m_TweenPos", "m_SetPanel"},
     };
 
     // The hidden placeholders standing for windows and markers.

@@ -77,7 +77,15 @@ public static class Scenes
         for (int i = 0; i < buttons.Length; i++)
         {
             buttons[i] = Obj("Level" + (i + 1), typeof(LevelStarRateController));
-            buttons[i].GetComponent<LevelStarRateController>().m_nCurrentLevelBtn = i + 1;
+            LevelStarRateController rate = buttons[i].GetComponent<LevelStarRateController>();
+            rate.m_nCurrentLevelBtn = i + 1;
+            foreach (string part in new[] { "m_Star_01", "m_Star_02", "m_Star_03", "m_Clock" })
+            {   // each button its own stars (hidden) and lock clock (shown)
+                GameObject go = new GameObject(part);
+                go.transform.parent = buttons[i].transform;
+                go.SetActive(part == "m_Clock");
+                typeof(LevelStarRateController).GetField(part).SetValue(rate, go);
+            }
         }
         Get<MainGameUIController>().m_LevelButtons = buttons;
         Obj("m_TargetHeight").transform.position = new Vector3(0, -1, 0);   // the settings buttons sit above it
@@ -92,8 +100,9 @@ public static class Scenes
         background.tag = "BACKGROUND";
         background.transform.position = new Vector3(0, 0, 1e7f);     // behind every zombie
         background.GetComponent<BoxCollider>().size = new Vector3(100, 100, 1);
-        GameObject candy = Counter("m_CandyObj", "CANDYICON", new Vector3(-2.6f, 2.8f, 0));
-        GameObject gem = Counter("m_GemObj", "GEMICON", new Vector3(-1.6f, 2.8f, 0));
+        // Between the spawn lanes (Common.ENEMY_POS_X), where no drop lands inside them while it drops
+        GameObject candy = Counter("m_CandyObj", "CANDYICON", new Vector3(-1.8f, 3.8f, 0));
+        GameObject gem = Counter("m_GemObj", "GEMICON", new Vector3(-0.6f, 3.8f, 0));
         Named["m_ScreenAdaption"] = Obj("ScreenAdaption");
         foreach (Type t in GameObjects)
             Obj(t.Name, t);
@@ -184,7 +193,7 @@ public static class Scenes
         GameObject go = Obj(name, typeof(UICurrencyAnim), typeof(BoxCollider2D));
         go.tag = tag;
         go.transform.position = pos;
-        go.GetComponent<BoxCollider2D>().size = new Vector2(0.6f, 0.6f);
+        go.GetComponent<BoxCollider2D>().size = new Vector2(0.2f, 0.2f);
         return go;
     }
 

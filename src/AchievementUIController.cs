@@ -9,7 +9,7 @@ public class AchievementUIController : MonoBehaviour
     public static AchievementUIController m_pInstance = null;
 
     public GameObject m_AchievementWin;     // the achievement window
-    public GameObject m_RedNotice;          // red dot on the achievement button
+    public GameObject m_AchRedNotice;       // red dot on the achievement button
 
     const string SEEN_COUNT_KEY = "AchievementSeenCount";   // got achievements when the window was last opened
 
@@ -20,7 +20,7 @@ public class AchievementUIController : MonoBehaviour
 
     public void RefreshAch_RedNotice()
     {
-        m_RedNotice.SetActive(GetGotCount() > PlayerPrefs.GetInt(ProfileManager.m_sSaveFile + SEEN_COUNT_KEY, 0));
+        m_AchRedNotice.SetActive(GetGotCount() > PlayerPrefs.GetInt(ProfileManager.m_sSaveFile + SEEN_COUNT_KEY, 0));
     }
 
     public bool IsAchWinOpened()

@@ -168,9 +168,14 @@ public class LevelManager : MonoBehaviour
     }
 
     // Survival over: candy for the waves and the best combo, a gem every ten waves; the records
+    // (the score too: the game-over window sets it only after this save)
     public void AddSurviveReward(int kWave, int kMaxCombo)
     {
         GameRunningData kData = GameRunningData.m_pInstance;
+        if (Score.m_pInstance.m_nCurrentScore > kData.m_nSurviveMaxScore)
+        {
+            kData.m_nSurviveMaxScore = Score.m_pInstance.m_nCurrentScore;
+        }
         if (kWave > kData.m_nSurviveMaxWave)
         {
             kData.m_nSurviveMaxWave = kWave;

@@ -38,7 +38,7 @@ public class ZombieGhost : ZombieBase
 
     protected override void SkillOver()
     {
-        if (m_EnemyState == ENEMY_STATE.STATE_SKILL)
+        if (m_pState.GetEnemyState() == ENEMY_STATE.STATE_SKILL)
         {
             ChangeState(ENEMY_STATE.STATE_MOVE);
         }

@@ -181,13 +181,25 @@ namespace UnityEngine
     {
         static readonly HttpClient s_Client = new HttpClient();
         readonly Task<byte[]> m_Task;
+        readonly float m_StartTime = Time.time;
+        readonly DateTime m_StartReal = DateTime.UtcNow;
 
         public WWW(string url)
         {
             m_Task = Task.Run(() => s_Client.GetByteArrayAsync(url));
         }
 
-        public bool isDone { get { return m_Task.IsCompleted; } }
+        // Host frames run far faster than real time: a poll lets the pending request have as much
+        // real time as game time has passed since it started, as in the player.
+        public bool isDone
+        {
+            get
+            {
+                double lag = (Time.time - m_StartTime) - (DateTime.UtcNow - m_StartReal).TotalSeconds;
+                if (lag > 0) ((IAsyncResult)m_Task).AsyncWaitHandle.WaitOne(TimeSpan.FromSeconds(lag));
+                return m_Task.IsCompleted;
+            }
+        }
 
         public string error
         {
