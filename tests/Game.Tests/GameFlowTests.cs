@@ -7,14 +7,6 @@ using Xunit;
 public class GameFlowTests : GameTest
 {
     // A channel that bills at once as paid (test only).
-    class PaidChannel : PayBase
-    {
-        public override void Buy(PayItem kItem)
-        {
-            PGIAPManager.sharedInstance.SendMessage("CallBack_BillingResult", kItem.id + "|1");
-        }
-    }
-
     static GameUIController UI { get { return Get<GameUIController>(); } }
 
     static bool Shown(string kName) { return Named(kName).activeInHierarchy; }
@@ -378,7 +370,7 @@ public class GameFlowTests : GameTest
         Assert.Equal(candy, Data.m_nCandyNums);
         UI.OnClick_CloseReminderWin();
 
-        PGIAPManager.sharedInstance.payInfo = new PaidChannel { itemList = PGIAPManager.sharedInstance.payInfo.itemList };
+        MakePaid();
         int gem = Data.m_nGemNums, bombs = Data.m_ItemNums[(int)ITEM_TYPE.ITEM_BOMB];
         UI.OnClick_GetAngelGift();
         Assert.True(Shown("m_Congrats_GiftAngel"));

@@ -86,6 +86,21 @@ public abstract class GameTest : IDisposable
 
     protected static GameRunningData Data { get { return GameRunningData.m_pInstance; } }
 
+    // Billing answers paid from now on: test code alone does this, with a channel of the real
+    // catalogue whose Buy sends the pay manager the paid answer.
+    protected static void MakePaid()
+    {
+        PGIAPManager.sharedInstance.payInfo = new PaidChannel { itemList = PGIAPManager.sharedInstance.payInfo.itemList };
+    }
+
+    class PaidChannel : PayBase
+    {
+        public override void Buy(PayItem kItem)
+        {
+            PGIAPManager.sharedInstance.SendMessage("CallBack_BillingResult", kItem.id + "|1");
+        }
+    }
+
     // A tap with the mouse at world x, y: pressed for one frame, released the next.
     protected static void Tap(Vector3 world)
     {

@@ -13,13 +13,19 @@ public class LoginTests : GameTest
         PlayerPrefs.Save();
     }
 
-    // (The game's day starts at 3 am: before that, yesterday's login still counts as today.)
     [Fact]
     public void YesterdaysLoginAdvancesTheDayAndItsAwardIsPaidOnce()
     {
         LastLoginYesterday(2);
         Boot();
         EveryDayUIController ui = Get<EveryDayUIController>();
+        if (DateTime.Now.Hour < 3)
+        {
+            // The game's day starts at 3 am: before that, yesterday's login still counts as today.
+            Assert.Equal(2, Data.m_nCurrentDay);
+            Assert.True(Data.m_bIsGot);
+            return;
+        }
         Assert.Equal(3, Data.m_nCurrentDay);
         Assert.False(Data.m_bIsGot);
         Assert.True(ui.m_RedNotice.activeSelf);

@@ -6,26 +6,11 @@ using Xunit;
 public class PurchaseTests : GameTest
 {
     // Test-only channel: the same catalogue, every purchase answered paid.
-    class PaidChannel : PayBase
-    {
-        public PaidChannel(PayBase real) { itemList = real.itemList; }
-
-        public override void Buy(PayItem item)
-        {
-            PGIAPManager.sharedInstance.SendMessage("CallBack_BillingResult", item.id + "|1");
-        }
-    }
-
     // Hears the billing answers the pay manager's object receives.
     class BillingAnswers : MonoBehaviour
     {
         public List<string> m_Answers = new List<string>();
         void CallBack_BillingResult(string kResult) { m_Answers.Add(kResult); }
-    }
-
-    static void MakePaid()
-    {
-        PGIAPManager.sharedInstance.payInfo = new PaidChannel(PGIAPManager.sharedInstance.payInfo);
     }
 
     [Fact]
