@@ -1,8 +1,8 @@
 /*
  * Starts the game as its host would: registers the scene builders, loads Logo and runs frames,
  * reading typed commands from standard input, one a line. Prints one line an event (a scene
- * loaded, a window shown or hidden, the game state, a URL opened, quit), the answers to show, and
- * the engine's log only with --verbose. Ends when the game quits or the input ends.
+ * loaded, a window shown or hidden, the game state, a URL opened, an ad shown or closed, quit), the
+ * answers to show, and the engine's log only with --verbose. Ends when the game quits or the input ends.
  * Options (or the environment variables SERVER_TIME_URL, PAY_CHANNEL): --url, --pay, --verbose.
  */
 using System;
@@ -17,9 +17,9 @@ public static class Program
 {
     const float Dt = 0.05f;
     const string Usage = "commands: wait <seconds> | click <Component>.<Method> [args] | tap <x> <y> | press <x> <y> | release"
-        + " | key <KeyCode> | gui <button text> | add <Component> | show | quit";
+        + " | key <KeyCode> | gui <button text> | add <Component> | closead | show | quit";
 
-    static string s_Scene, s_State, s_Url;
+    static string s_Scene, s_State, s_Url, s_Ad;
     static HashSet<string> s_Windows = new HashSet<string>();
 
     public static int Main(string[] args)
@@ -81,6 +81,7 @@ public static class Program
             case "key": EngineHost.KeyDown((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); Run(Dt); break;
             case "gui": EngineHost.ClickGui(line.Substring(3).Trim()); Run(Dt); break;
             case "add": Add(w[1]); Run(Dt); break;
+            case "closead": ChartboostSDK.Chartboost.hostCloseAd(); Run(Dt); break;
             case "show": Show(); break;
             default: Console.WriteLine(Usage); break;
         }
@@ -169,6 +170,8 @@ public static class Program
             Console.WriteLine("state " + state);
         if (Application.lastURL != s_Url && (s_Url = Application.lastURL) != null)
             Console.WriteLine("url " + s_Url);
+        if (ChartboostSDK.Chartboost.hostAdOnScreen != s_Ad)
+            Console.WriteLine((s_Ad = ChartboostSDK.Chartboost.hostAdOnScreen) == null ? "ad closed" : "ad " + s_Ad);
         if (Application.isQuit)
             Console.WriteLine("quit");
     }
