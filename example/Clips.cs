@@ -1,7 +1,7 @@
 /*
  * The animation events the game's clips send (clips are art, so the host ties them to the
  * Animators): when a script sets the parameter on, the object gets the message after the delay,
- * as the clip's event would, through ClipEvents (so only while the parameter is still on).
+ * as the clip's event would, through ClipEvents (not once the parameter has changed again).
  * "enable" stands for a clip that plays when its object is shown. Rows apply to every object
  * holding a script of that type or a subclass.
  */

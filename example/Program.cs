@@ -2,8 +2,10 @@
  * Starts the game as its host would: registers the scene builders, loads Logo and runs frames,
  * reading typed commands from standard input, one a line. Prints one line an event (a scene
  * loaded, a window shown or hidden, the game state, a URL opened, an ad shown or closed, quit), the
- * answers to show, and the engine's log only with --verbose. Ends when the game quits or the input ends.
- * Options (or the environment variables SERVER_TIME_URL, PAY_CHANNEL): --url, --pay, --verbose.
+ * answers to show, an error line for each exception a script threw, and the engine's log only with
+ * --verbose. Ends when the game quits or the input ends.
+ * Options (or the environment variables SERVER_TIME_URL, PAY_CHANNEL, GAME_LANGUAGE): --url, --pay,
+ * --lang, --verbose.
  */
 using System;
 using System.Collections;
@@ -16,8 +18,8 @@ using UnityEngine;
 public static class Program
 {
     const float Dt = 0.05f;
-    const string Usage = "commands: wait <seconds> | click <Component>.<Method> [args] | tap <x> <y> | press <x> <y> | release"
-        + " | key <KeyCode> | gui <button text> | add <Component> | closead | show | quit";
+    const string Usage = "commands: wait <seconds> | click <Component>.<Method> [args] | tap <x> <y> [button] | press <x> <y> [button]"
+        + " | release | key <KeyCode> | gui <button text> | add <Component> | closead | settings | background | foreground | show | quit";
 
     static string s_Scene, s_State, s_Url, s_Ad;
     static HashSet<string> s_Windows = new HashSet<string>();
@@ -26,6 +28,7 @@ public static class Program
     {
         string url = Environment.GetEnvironmentVariable("SERVER_TIME_URL") ?? Scenes.DefaultServerTimeUrl;
         string pay = Environment.GetEnvironmentVariable("PAY_CHANNEL") ?? Scenes.PayChannel.ToString();
+        string lang = Environment.GetEnvironmentVariable("GAME_LANGUAGE") ?? Scenes.Language.ToString();
         for (int i = 0; i < args.Length; i++)
         {
             if (args[i] == "--verbose")
@@ -34,13 +37,15 @@ public static class Program
                 url = args[++i];
             else if (args[i] == "--pay" && i + 1 < args.Length)
                 pay = args[++i];
+            else if (args[i] == "--lang" && i + 1 < args.Length)
+                lang = args[++i];
             else
             {
-                Console.WriteLine("usage: Example [--verbose] [--url <server time URL>] [--pay <PAY_CHANNEL>]\n" + Usage);
+                Console.WriteLine("usage: Example [--verbose] [--url <server time URL>] [--pay <PAY_CHANNEL>] [--lang English|Chinese]\n" + Usage);
                 return 2;
             }
         }
-        Scenes.Register(url, (PAY_CHANNEL)Enum.Parse(typeof(PAY_CHANNEL), pay, true));
+        Scenes.Register(url, (PAY_CHANNEL)Enum.Parse(typeof(PAY_CHANNEL), pay, true), (LANGUAGE_TYPE)Enum.Parse(typeof(LANGUAGE_TYPE), lang, true));
         Application.LoadLevel("Logo");
         Report();
         string line;
@@ -58,14 +63,19 @@ public static class Program
             }
             catch (Exception e)
             {
-                if (e is TargetInvocationException && e.InnerException != null)
-                    e = e.InnerException;
-                string at = (e.StackTrace ?? "").Split('\n')[0].Trim();
-                Console.WriteLine("error: " + e.GetType().Name + ": " + e.Message + (at.Length > 0 ? " (" + at + ")" : ""));
+                Error(e);
             }
             Report();
         }
         return 0;
+    }
+
+    static void Error(Exception e)
+    {
+        if (e is TargetInvocationException && e.InnerException != null)
+            e = e.InnerException;
+        string at = (e.StackTrace ?? "").Split('\n')[0].Trim();
+        Console.WriteLine("error: " + e.GetType().Name + ": " + e.Message + (at.Length > 0 ? " (" + at + ")" : ""));
     }
 
     static void Do(string line)
@@ -75,13 +85,16 @@ public static class Program
         {
             case "wait": Run(Number(w[1])); break;
             case "click": Click(w[1], w.Skip(2).ToArray()); Run(Dt); break;
-            case "tap": EngineHost.MouseDown(ScreenPoint(w)); Run(Dt); EngineHost.MouseUp(); Run(Dt); break;
-            case "press": EngineHost.MouseDown(ScreenPoint(w)); Run(Dt); break;
+            case "tap": Press(w); if (w.Length < 4 || w[3] == "0") { EngineHost.MouseUp(); Run(Dt); } break;
+            case "press": Press(w); break;
             case "release": EngineHost.MouseUp(); Run(Dt); break;
             case "key": EngineHost.KeyDown((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); Run(Dt); break;
             case "gui": EngineHost.ClickGui(line.Substring(3).Trim()); Run(Dt); break;
             case "add": Add(w[1]); Run(Dt); break;
             case "closead": ChartboostSDK.Chartboost.hostCloseAd(); Run(Dt); break;
+            case "settings": Settings(); Run(Dt); break;
+            case "background": EngineHost.Background(true); break;
+            case "foreground": EngineHost.Background(false); Run(Dt); break;
             case "show": Show(); break;
             default: Console.WriteLine(Usage); break;
         }
@@ -106,6 +119,26 @@ public static class Program
         return Camera.main.WorldToScreenPoint(new Vector3(Number(w[1]), Number(w[2]), 0));
     }
 
+    // A mouse button (0 left, the default; 1 right and 2 middle are down for one frame) pressed at x, y.
+    static void Press(string[] w)
+    {
+        int button = w.Length > 3 ? int.Parse(w[3]) : 0;
+        if (button == 0)
+            EngineHost.MouseDown(ScreenPoint(w));
+        else
+            EngineHost.MouseButtonDown(button, ScreenPoint(w));
+        Run(Dt);
+    }
+
+    // The settings button in Main: its play-tween toggles the settings panel's tween.
+    static void Settings()
+    {
+        MainGameUIController menu = Scenes.Get<MainGameUIController>();
+        if (menu == null)
+            throw new ArgumentException("no settings button in this scene");
+        EngineHost.QueueInput(menu.m_TweenPos.Toggle);
+    }
+
     static Type ScriptType(string name)
     {
         Type t = Inspector.GameAssembly.GetType(name) ?? typeof(Scenes).Assembly.GetType(name);
@@ -114,7 +147,8 @@ public static class Program
         return t;
     }
 
-    // A button press: the method of the first active such component, its arguments parsed by type.
+    // A button press: the method of the first active such component, its arguments parsed by type,
+    // called inside the next frame.
     static void Click(string target, string[] args)
     {
         int dot = target.LastIndexOf('.');
@@ -128,11 +162,14 @@ public static class Program
         if (m == null)
             throw new ArgumentException("no " + t.Name + "." + name + " taking " + args.Length + " arguments");
         object[] values = m.GetParameters().Select((p, i) => Parse(args[i], p.ParameterType)).ToArray();
-        object result = m.Invoke(c, values);
-        if (result is IEnumerator)
-            ((MonoBehaviour)c).StartCoroutine((IEnumerator)result);
-        else if (m.ReturnType != typeof(void))
-            Console.WriteLine("= " + result);
+        EngineHost.QueueInput(() =>
+        {
+            object result = m.Invoke(c, BindingFlags.DoNotWrapExceptions, null, values, null);
+            if (result is IEnumerator)
+                ((MonoBehaviour)c).StartCoroutine((IEnumerator)result);
+            else if (m.ReturnType != typeof(void))
+                Console.WriteLine("= " + result);
+        });
     }
 
     static object Parse(string s, Type t)
@@ -154,9 +191,12 @@ public static class Program
         go.SetActive(true);
     }
 
-    // Prints what changed since the last call: scene, windows, game state, opened URL, quit.
+    // Prints what changed since the last call: errors, scene, windows, game state, opened URL, quit.
     static void Report()
     {
+        foreach (Exception e in EngineHost.Errors)
+            Error(e);
+        EngineHost.Errors.Clear();
         if (s_Scene != Application.loadedLevelName)
             Console.WriteLine("scene " + (s_Scene = Application.loadedLevelName));
         HashSet<string> windows = new HashSet<string>(ActiveWindows());
@@ -215,11 +255,17 @@ public static class Program
             }
         }
         Console.WriteLine("windows: " + string.Join(", ", ActiveWindows()));
+        GameObject panel;
+        if (Scenes.Named.TryGetValue("m_SetPanel", out panel) && panel != null)
+            Console.WriteLine("settings panel at y " + panel.transform.localPosition.y + (panel.transform.localPosition.y > 0 ? " (open)" : " (closed)"));
         foreach (KeyValuePair<string, GameObject> kv in Scenes.Named.OrderBy(kv => kv.Key))
         {
             UILabel label = kv.Value != null ? kv.Value.GetComponent<UILabel>() : null;
             if (label != null && !string.IsNullOrEmpty(label.text))
                 Console.WriteLine("label " + kv.Key + ": " + label.text.Replace("\n", " | "));
+            UISprite sprite = kv.Value != null ? kv.Value.GetComponent<UISprite>() : null;
+            if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName))
+                Console.WriteLine("sprite " + kv.Key + ": " + sprite.spriteName);
         }
         if (EngineHost.Drawn.Count > 0)
             Console.WriteLine("gui: " + string.Join(" | ", EngineHost.Drawn).Replace("\n", " "));

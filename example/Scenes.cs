@@ -14,6 +14,7 @@ public static class Scenes
     public const string DefaultServerTimeUrl = "http://127.0.0.1:8765/plugin/servertime.php";
     public static string ServerTimeUrl = DefaultServerTimeUrl;
     public static PAY_CHANNEL PayChannel = PAY_CHANNEL.PC_MM_WEAK;
+    public static LANGUAGE_TYPE Language = LANGUAGE_TYPE.ENGLISH;
 
     // Components the builders added to scene objects (prefabs excluded), for the host's lookups.
     public static readonly List<Component> Components = new List<Component>();
@@ -38,18 +39,21 @@ public static class Scenes
         typeof(ButtonsUIStateController), typeof(BtnStateChange), typeof(SetTweenUIController), typeof(SelfAdaption),
     };
 
+    // ActiveController first: its start states come before the round's set-up, as in the scene.
     static readonly Type[] GameObjects = {
-        typeof(LevelManager), typeof(EnemyManager), typeof(FenceMgr), typeof(EffectManager), typeof(DropItemManager),
+        typeof(ActiveController), typeof(LevelManager), typeof(EnemyManager), typeof(FenceMgr), typeof(EffectManager), typeof(DropItemManager),
         typeof(Score), typeof(TouchManager), typeof(BombItem), typeof(LightningMgr), typeof(SoundController),
-        typeof(SelfAdaption), typeof(ActiveController), typeof(GameUIController), typeof(ShopUIController),
+        typeof(SelfAdaption), typeof(GameUIController), typeof(ShopUIController),
         typeof(UpgradeUIController), typeof(SetAtlasPixelSize), typeof(VolumeController),
     };
 
-    // Registers the three builders; ServerTime gets serverTimeUrl, the pay manager channel.
-    public static void Register(string serverTimeUrl, PAY_CHANNEL channel)
+    // Registers the three builders; ServerTime gets serverTimeUrl, the pay manager channel, the
+    // localization its language.
+    public static void Register(string serverTimeUrl, PAY_CHANNEL channel, LANGUAGE_TYPE language = LANGUAGE_TYPE.ENGLISH)
     {
         ServerTimeUrl = serverTimeUrl;
         PayChannel = channel;
+        Language = language;
         EngineHost.RegisterScene("Logo", BuildLogo);
         EngineHost.RegisterScene("Main", BuildMain);
         EngineHost.RegisterScene("Game", BuildGame);
@@ -64,6 +68,7 @@ public static class Scenes
             Obj(t.Name, t);
         Get<ServerTime>().m_ServerTimeUrl = ServerTimeUrl;
         Get<PGIAPManager>().payChannel = PayChannel;
+        Get<LocalizationController>().m_DefaultLanguage = Language;
         End();
     }
 
@@ -88,8 +93,16 @@ public static class Scenes
             }
         }
         Get<MainGameUIController>().m_LevelButtons = buttons;
+        Get<BtnStateChange>().activeSpriteName = "activeSpriteName";        // its highlight sprites
+        Get<BtnStateChange>().inActiveSpriteName = "inActiveSpriteName";
         Obj("m_TargetHeight").transform.position = new Vector3(0, -1, 0);   // the settings buttons sit above it
         End();
+        MainGameUIController menu = Get<MainGameUIController>();
+        menu.m_TweenPos.to = new Vector3(0, 200, 0);                      // the settings panel slides up to open
+        menu.m_TweenPos.duration = 0.1f;
+        MainActiveController start = Get<MainActiveController>();           // the main screen first
+        start.m_Active = new[] { Named["windowMain"], Named["m_Logo"] };
+        start.m_InActive = new[] { Named["m_StaffList"], Named["BgCollider"] };
     }
 
     public static void BuildGame()

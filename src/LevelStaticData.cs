@@ -56,10 +56,11 @@ public static class LevelStaticData
         return m_NormalWaveNums[kLevelID - 1] + m_LastWaveNums[kLevelID - 1];
     }
 
-    // The level set-up's LevelLogicInfo for story level kLevelID (1..96)
+    // The level set-up's LevelLogicInfo for story level kLevelID (1..96); its m_LevelID is the
+    // level's index (kLevelID - 1), as ZombieBase.AttackTrigger reads it
     public static LevelLogicInfo CreateLevelLogicInfo(int kLevelID)
     {
-        return new LevelLogicInfo(kLevelID, GetWaveNum(kLevelID), m_FormationRanges[kLevelID - 1], m_LastFormationRanges[kLevelID - 1], m_TotalTimes[kLevelID - 1]);
+        return new LevelLogicInfo(kLevelID - 1, GetWaveNum(kLevelID), m_FormationRanges[kLevelID - 1], m_LastFormationRanges[kLevelID - 1], m_TotalTimes[kLevelID - 1]);
     }
 
     // ... and for a survival run

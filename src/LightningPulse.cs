@@ -2,11 +2,12 @@ using UnityEngine;
 using System.Collections.Generic;
 
 // Lightning impulse: for y seconds, the moving zombies in the field (below
-// Common.LIGHTNING_POS_Y_MAX[level]) stand still; then they walk on.
+// Common.LIGHTNING_POS_Y_MAX[level]) stand still in their move state, so that a tap or a bomb
+// still kills them; then they walk on at their own speed.
 public class LightningPulse : LightningBase
 {
     float m_fLeftTime;
-    List<ZombieBase> m_StoppedList = new List<ZombieBase>();
+    Dictionary<ZombieBase, Vector2> m_StoppedList = new Dictionary<ZombieBase, Vector2>();   // their speeds y, x
 
     public LightningPulse(int kLevel) : base(LIGHTNING_TYPE.LIGHTNING_PULSE, kLevel)
     {
@@ -41,14 +42,19 @@ public class LightningPulse : LightningBase
         {
             ZombieBase kZombie = kAlive[i].GetComponent<ZombieBase>();
             if (kZombie.m_pState == null || kZombie.m_pState.GetEnemyState() != ENEMY_STATE.STATE_MOVE
-                || kZombie.transform.position.y > Common.LIGHTNING_POS_Y_MAX[m_nLevel] || m_StoppedList.Contains(kZombie))
+                || kZombie.transform.position.y > Common.LIGHTNING_POS_Y_MAX[m_nLevel])
             {
                 continue;
             }
-            kZombie.ChangeState(ENEMY_STATE.STATE_NONE);
-            kZombie.GetComponent<Animator>().speed = 0;
-            EffectManager.m_pInstance.PlayThunderBlock(kZombie.transform.position);
-            m_StoppedList.Add(kZombie);
+            if (!m_StoppedList.ContainsKey(kZombie))
+            {
+                m_StoppedList.Add(kZombie, new Vector2(kZombie.m_MoveStrategy.GetBasicMoveSpeed(), kZombie.m_MoveStrategy.GetBasicMoveSpeedX()));
+                kZombie.GetComponent<Animator>().speed = 0;
+                EffectManager.m_pInstance.PlayThunderBlock(kZombie.transform.position);
+            }
+            // Again each frame: a zombie changing its way of moving gets a new strategy
+            kZombie.m_MoveStrategy.ChangeMoveSpeed(0);
+            kZombie.m_MoveStrategy.ChangeMoveSpeedX(0);
         }
     }
 
@@ -57,13 +63,16 @@ public class LightningPulse : LightningBase
         // A lost game keeps every zombie stopped (FenceBase.StopAllAnimations)
         if (LevelManager.m_pInstance.m_GameState != GAME_STATES.STATE_LOSE)
         {
-            for (int i = 0; i < m_StoppedList.Count; i++)
+            foreach (KeyValuePair<ZombieBase, Vector2> kStopped in m_StoppedList)
             {
-                ZombieBase kZombie = m_StoppedList[i];
-                if (EnemyManager.m_pInstance.m_EnemyAlive.Contains(kZombie.gameObject))
+                ZombieBase kZombie = kStopped.Key;
+                // Not one that died and came back from the pool, walking at its new speed
+                if (EnemyManager.m_pInstance.m_EnemyAlive.Contains(kZombie.gameObject)
+                    && kZombie.m_pState.GetEnemyState() == ENEMY_STATE.STATE_MOVE && kZombie.m_MoveStrategy.GetBasicMoveSpeed() == 0)
                 {
                     kZombie.GetComponent<Animator>().speed = 1;
-                    kZombie.ChangeState(ENEMY_STATE.STATE_MOVE);
+                    kZombie.m_MoveStrategy.ChangeMoveSpeed(kStopped.Value.x);
+                    kZombie.m_MoveStrategy.ChangeMoveSpeedX(kStopped.Value.y);
                 }
             }
         }

@@ -19,7 +19,6 @@ public class PresentInfo
         m_BombItem = kBombItem;
         m_SlowDownItem = kSlowDownItem;
         m_DoubleHPItem = kDoubleHPItem;
-        m_PType = (kGemNum > 0 || kCandyNum > 0 || kBombItem > 0 || kSlowDownItem > 0 || kDoubleHPItem > 0) ? PRESENT_TYPE.NOT_NULL : PRESENT_TYPE.NONE;
     }
 
     public int[] GetPresentList()

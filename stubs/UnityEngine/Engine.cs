@@ -19,6 +19,7 @@ namespace UnityEngine
         static readonly List<Scheduled> s_Scheduled = new List<Scheduled>();
         static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
         static readonly List<Object> s_DestroyQueue = new List<Object>();
+        static readonly List<Action> s_HostInput = new List<Action>();
         static readonly Dictionary<(Type, string), MethodInfo[]> s_Methods = new Dictionary<(Type, string), MethodInfo[]>();
         static double s_Time, s_RealTime;
         static int s_Seq;
@@ -137,10 +138,25 @@ namespace UnityEngine
                 m = methods.FirstOrDefault(x => x.GetParameters().Length == 1 && (arg == null ? !x.GetParameters()[0].ParameterType.IsValueType : x.GetParameters()[0].ParameterType.IsInstanceOfType(arg)))
                     ?? methods.FirstOrDefault(x => x.GetParameters().Length == 1);
             m = m ?? methods.FirstOrDefault(x => x.GetParameters().Length == 0) ?? methods[0];
-            ParameterInfo[] ps = m.GetParameters();
-            object[] args = ps.Length == 0 ? null : new object[] { ConvertArg(arg, ps[0].ParameterType) };
-            result = m.Invoke(mb, BindingFlags.DoNotWrapExceptions, null, args, null);
+            try
+            {
+                ParameterInfo[] ps = m.GetParameters();
+                object[] args = ps.Length == 0 ? null : new object[] { ConvertArg(arg, ps[0].ParameterType) };
+                result = m.Invoke(mb, BindingFlags.DoNotWrapExceptions, null, args, null);
+            }
+            catch (Exception e)
+            {
+                LogException(e);
+            }
             return true;
+        }
+
+        // As Unity does with a script that throws: the exception is logged and the caller goes on.
+        static void LogException(Exception e)
+        {
+            if (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
+            EngineHost.Errors.Add(e);
+            Debug.LogError(e.GetType().Name + ": " + e.Message);
         }
 
         static object ConvertArg(object arg, Type type)
@@ -264,10 +280,10 @@ namespace UnityEngine
                     return;
                 }
             }
-            catch
+            catch (Exception e)
             {
                 co.engFinished = true;
-                throw;
+                LogException(e);
             }
         }
 
@@ -499,6 +515,12 @@ namespace UnityEngine
                         Call(mb, "Start");
                     }
             }
+            foreach (Action input in s_HostInput.ToArray())
+            {
+                try { input(); }
+                catch (Exception e) { LogException(e); }
+            }
+            s_HostInput.Clear();
 
             foreach (MonoBehaviour mb in s_Behaviours.ToArray())
                 if (mb.engStarted && mb.engRunning && !mb.engDestroyed) Call(mb, "Update");
@@ -517,6 +539,20 @@ namespace UnityEngine
             s_GuiClicks.Clear();
         }
 
+        internal static void QueueInput(Action input) { s_HostInput.Add(input); }
+
+        // The app sent to the background and back: focus goes before pause, and returns after it.
+        internal static void Background(bool away)
+        {
+            foreach (string name in away ? new[] { "OnApplicationFocus", "OnApplicationPause" } : new[] { "OnApplicationPause", "OnApplicationFocus" })
+                foreach (MonoBehaviour mb in s_Behaviours.ToArray())
+                {
+                    object r;
+                    if (mb.engRunning && !mb.engDestroyed && TryCall(mb, name, name == "OnApplicationPause" ? away : !away, true, out r) && r is IEnumerator)
+                        StartCoroutine(mb, (IEnumerator)r);
+                }
+        }
+
         internal static void Reset()
         {
             foreach (GameObject go in s_Objects.ToArray())
@@ -527,7 +563,9 @@ namespace UnityEngine
             s_Scheduled.Clear();
             s_Coroutines.Clear();
             s_DestroyQueue.Clear();
+            s_HostInput.Clear();
             s_GuiClicks.Clear();
+            EngineHost.Errors.Clear();
             Physics.ResetTriggers2D();
             s_Time = s_RealTime = 0;
             Time.time = Time.realtimeSinceStartup = Time.deltaTime = Time.unscaledDeltaTime = 0f;

@@ -13,10 +13,13 @@ namespace UnityEngine
         // Texts of GUI.Label/GUI.Button and names of GUI.DrawTexture textures of the last frame.
         public static readonly List<string> Drawn = new List<string>();
 
+        // Exceptions the scripts threw (each logged, the frame going on), until the host clears them.
+        public static readonly List<Exception> Errors = new List<Exception>();
+
         // Application.LoadLevel(name) keeps only DontDestroyOnLoad objects and runs build.
         public static void RegisterScene(string name, Action build) { Engine.s_Scenes[name] = build; }
 
-        // One frame of dt real seconds: Start, Update, due Invokes, coroutines and animation
+        // One frame of dt real seconds: Start, the queued input, Update, due Invokes, coroutines and animation
         // events (scaled time), LateUpdate, 2D triggers, OnGUI, then queued destroys.
         public static void Frame(float dt) { Engine.Frame(dt); }
 
@@ -25,8 +28,8 @@ namespace UnityEngine
             for (double t = 0; t < seconds - 1e-6; t += dt) Frame(dt);
         }
 
-        // For tests: every object goes, with OnDisable/OnDestroy; schedules, time, input, Drawn, the last
-        // URL and the quit flag are cleared. Scene builders and PlayerPrefs stay.
+        // For tests: every object goes, with OnDisable/OnDestroy; schedules, time, input, Drawn, Errors,
+        // the last URL and the quit flag are cleared. Scene builders and PlayerPrefs stay.
         public static void Reset() { Engine.Reset(); }
 
         public static void MouseDown(Vector3 screenPos)
@@ -50,6 +53,12 @@ namespace UnityEngine
             Input.s_Down[button] = Input.s_Held[button] = true;
             Input.mousePosition = screenPos;
         }
+
+        // The host's input (a button's press) handled inside the next frame, after the pending Starts.
+        public static void QueueInput(Action input) { Engine.QueueInput(input); }
+
+        // The app sent to the background (true) or back: OnApplicationFocus and OnApplicationPause.
+        public static void Background(bool away) { Engine.Background(away); }
 
         public static void KeyDown(KeyCode key) { Input.s_KeysDown.Add(key); }
 

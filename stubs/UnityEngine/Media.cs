@@ -5,12 +5,15 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     // Clips are art: only parameters and speed are kept. The host registers, per Animator, which
-    // message a parameter turning on sends after how many scaled seconds (the clip's event).
+    // message a parameter turning on sends after how many scaled seconds (the clip's event). A
+    // parameter that changes again cuts its clip short: the events still to come are not sent, and
+    // turning it on again starts the clip over.
     public class Animator : Behaviour
     {
         class AnimEvent { public string parameter, method, argument; public float delay; }
 
         Dictionary<string, object> m_Params = new Dictionary<string, object>();
+        Dictionary<string, int> m_Plays = new Dictionary<string, int>();
         List<AnimEvent> m_Events = new List<AnimEvent>();
 
         public float speed { get; set; } = 1f;
@@ -18,6 +21,7 @@ namespace UnityEngine
         internal override void EngineCloned()
         {
             m_Params = new Dictionary<string, object>(m_Params);
+            m_Plays = new Dictionary<string, int>();
             m_Events = new List<AnimEvent>(m_Events);
         }
 
@@ -32,7 +36,7 @@ namespace UnityEngine
         {
             bool was = GetBool(name);
             m_Params[name] = value;
-            if (value && !was) Fire(name);
+            if (value != was) Play(name, value);
         }
 
         public int GetInteger(string name) { object v; return m_Params.TryGetValue(name, out v) && v is int ? (int)v : 0; }
@@ -41,24 +45,29 @@ namespace UnityEngine
         {
             int was = GetInteger(name);
             m_Params[name] = value;
-            if (value != 0 && value != was) Fire(name);
+            if (value != was) Play(name, value != 0);
         }
 
         public void SetTrigger(string name)
         {
             m_Params[name] = true;
-            Fire(name);
+            Play(name, true);
         }
 
-        void Fire(string parameter)
+        // Ends the parameter's clip; if on, starts it again with its events.
+        void Play(string parameter, bool on)
         {
+            int play;
+            m_Plays.TryGetValue(parameter, out play);
+            m_Plays[parameter] = ++play;
+            if (!on) return;
             foreach (AnimEvent e in m_Events)
             {
                 if (e.parameter != parameter) continue;
                 AnimEvent ev = e;
                 Engine.Schedule(ev.delay, null, null, () =>
                 {
-                    if (!engDestroyed && gameObject.activeInHierarchy)
+                    if (m_Plays[parameter] == play && !engDestroyed && gameObject.activeInHierarchy)
                         gameObject.SendMessage(ev.method, ev.argument, SendMessageOptions.DontRequireReceiver);
                 });
             }
@@ -67,7 +76,8 @@ namespace UnityEngine
 
     public class AudioClip : Object { }
 
-    // Records what was played; nothing is heard.
+    // Keeps its clip and settings and whether Play or Stop came last; a one-shot leaves no trace and
+    // nothing is heard.
     public class AudioSource : Behaviour
     {
         public AudioClip clip { get; set; }

@@ -90,29 +90,15 @@ namespace UnityEngine
         }
 
         public static void SetInt(string key, int value) { Set(key, "i" + value.ToString(CultureInfo.InvariantCulture)); }
-        public static void SetFloat(string key, float value) { Set(key, "f" + value.ToString("R", CultureInfo.InvariantCulture)); }
         public static void SetString(string key, string value) { Set(key, "s" + value); }
 
-        public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue)
         {
             string v = Get(key, 'i');
             return v == null ? defaultValue : int.Parse(v, CultureInfo.InvariantCulture);
         }
 
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue)
-        {
-            string v = Get(key, 'f');
-            return v == null ? defaultValue : float.Parse(v, CultureInfo.InvariantCulture);
-        }
-
-        public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { return Get(key, 's') ?? defaultValue; }
-
-        public static bool HasKey(string key) { return Values.ContainsKey(key); }
-
-        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
 
         public static void DeleteAll() { Values.Clear(); Save(); }
 
@@ -150,10 +136,9 @@ namespace UnityEngine
 
     public class TextAsset : Object
     {
-        public TextAsset(string text) { this.text = text; bytes = Encoding.UTF8.GetBytes(text); }
+        public TextAsset(string text) { this.text = text; }
 
         public string text { get; private set; }
-        public byte[] bytes { get; private set; }
     }
 
     // Text assets come from Resources/<path>.txt beside the binaries; any other type of asset is

@@ -50,8 +50,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider { get; internal set; }
-        public Vector3 point { get; internal set; }
-        public Transform transform { get { return collider is null ? null : collider.transform; } }
     }
 
     public class Collider : Component
@@ -100,7 +98,6 @@ namespace UnityEngine
             }
             if (best is null) return false;
             hitInfo.collider = best;
-            hitInfo.point = new Vector3(ray.origin.x, ray.origin.y, bestZ);
             return true;
         }
 

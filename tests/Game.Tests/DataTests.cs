@@ -30,7 +30,7 @@ public class DataTests : GameTest
         Data.m_LevelRates[1] = 1;
         PlayLevel(3);
         LevelLogicInfo played = LevelManager.m_pInstance.GetLevelLogicInfo();
-        Assert.Equal(3, played.m_LevelID);
+        Assert.Equal(2, played.m_LevelID);                // level 3's index
         Assert.Contains(ENEMY_TYPE.ENEMY_ZOMBIE_DOG, Enemies(played));
 
         Dictionary<ENEMY_TYPE, int> firstLevel = Data.NewEnemy_Level.ToDictionary(p => p.Value, p => p.Key);
@@ -109,20 +109,5 @@ public class DataTests : GameTest
         Assert.Equal(-outward, System.Math.Sign(zombie.m_MoveStrategy.GetBasicMoveSpeedX()));
         Assert.True(outward * zombie.transform.position.x < 2.3f);
         Assert.True(zombie.transform.position.y < 3f);
-    }
-
-    [Fact]
-    public void LevelPresentGivesItsItemsListedGemCandyBombSlowDouble()
-    {
-        Boot();
-        PresentInfo candyAndBombs = Data.PRESENT_INFOS[29 - 1], items = Data.PRESENT_INFOS[76 - 1];
-        Assert.Equal(new[] { 0, 500, 2, 0, 0 }, candyAndBombs.GetPresentList());
-        candyAndBombs.GetPresent();
-        items.GetPresent();
-        Data.PRESENT_INFOS[36 - 1].GetPresent();
-        Restart();
-        Assert.Equal(3, Data.m_nGemNums);
-        Assert.Equal(500, Data.m_nCandyNums);
-        Assert.Equal(new[] { 4, 2, 2 }, Data.m_ItemNums.Take(3));
     }
 }

@@ -6,7 +6,6 @@ using Xunit;
 // warning, level presents and the in-game gifts.
 public class GameFlowTests : GameTest
 {
-    // A channel that bills at once as paid (test only).
     static GameUIController UI { get { return Get<GameUIController>(); } }
 
     static bool Shown(string kName) { return Named(kName).activeInHierarchy; }
@@ -116,22 +115,19 @@ public class GameFlowTests : GameTest
     {
         Boot();
         StartLevel(1);
-        GameObject ui = UI.gameObject;
-        // Leaving (pause, focus lost) and returning (pause, focus back) as the OS sends them.
-        System.Action leaveOrReturn = () => { ui.SendMessage("OnApplicationPause"); ui.SendMessage("OnApplicationFocus"); };
-        leaveOrReturn();
+        EngineHost.Background(true);
         Assert.False(Shown("m_GamePauseWindow"));       // the tips are up: no forced pause
-        leaveOrReturn();
+        EngineHost.Background(false);
         CloseTips();
 
-        leaveOrReturn();
+        EngineHost.Background(true);
         Assert.True(Shown("m_GamePauseWindow"));
         Assert.Equal(0f, Time.timeScale);
         UI.OnClick_Continue_Pause();
-        leaveOrReturn();
+        EngineHost.Background(false);
         Assert.False(Shown("m_GamePauseWindow"));
         Assert.Equal(GAME_STATES.STATE_PLAYING, Data.m_GameState);
-        leaveOrReturn();
+        EngineHost.Background(true);
         Assert.True(Shown("m_GamePauseWindow"));
     }
 

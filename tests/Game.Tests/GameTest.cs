@@ -1,7 +1,7 @@
 /*
  * Starts the game for a test as the example does: the time server stand-in on a loopback port, the
  * example's scene builders, a fresh profile file, then Logo -> Main. Tests run one at a time, since
- * the engine stand-in is one static world.
+ * the engine stand-in is one static world. A test fails when a script threw during it.
  */
 using System;
 using System.IO;
@@ -39,14 +39,17 @@ public abstract class GameTest : IDisposable
 
     public void Dispose()
     {
+        Exception[] errors = EngineHost.Errors.ToArray();
         EngineHost.Reset();
         File.Delete(m_PrefsFile);
+        if (errors.Length > 0)
+            throw new AggregateException("the game's scripts threw", errors);
     }
 
     // Logo, then Main once the logos have shown.
-    protected void Boot(string serverTimeUrl = null, PAY_CHANNEL channel = PAY_CHANNEL.PC_MM_WEAK)
+    protected void Boot(string serverTimeUrl = null, PAY_CHANNEL channel = PAY_CHANNEL.PC_MM_WEAK, LANGUAGE_TYPE language = LANGUAGE_TYPE.ENGLISH)
     {
-        Scenes.Register(serverTimeUrl ?? ServerTimeUrl, channel);
+        Scenes.Register(serverTimeUrl ?? ServerTimeUrl, channel, language);
         Application.LoadLevel("Logo");
         RunUntil(() => Application.loadedLevelName == "Main", 10f);
         Run(0.5f);
@@ -99,6 +102,13 @@ public abstract class GameTest : IDisposable
         {
             PGIAPManager.sharedInstance.SendMessage("CallBack_BillingResult", kItem.id + "|1");
         }
+    }
+
+    // A button pressed as the example's click does: inside the next frame, after the pending Starts.
+    protected static void Click(Action press)
+    {
+        EngineHost.QueueInput(press);
+        EngineHost.Frame(0.05f);
     }
 
     // A tap with the mouse at world x, y: pressed for one frame, released the next.

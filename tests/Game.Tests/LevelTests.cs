@@ -59,6 +59,7 @@ public class LevelTests : GameTest
         Assert.Equal("2", Assert.Single(ComboEffects()).m_ComboCountLbl.text);
         Run(2.5f);
         Assert.DoesNotContain(first.gameObject, EnemyManager.m_pInstance.m_EnemyAlive);
+        Assert.Contains(first.gameObject, EnemyManager.m_pInstance.m_EnemyDeadPool);
         Assert.Empty(ComboEffects());
 
         Tap(new Vector3(1.8f, 3.9f, 0f));                   // between the lanes: the background
@@ -153,6 +154,7 @@ public class LevelTests : GameTest
         EnemyManager enemies = EnemyManager.m_pInstance;
         Assert.Equal("第 " + enemies.m_nCurrentSpawnCounterShownInSurive + "波", UI.m_PlayingLevelLabel.text);
 
+        Assert.False(Named("m_ProgressBar").activeSelf);    // no level progress in survival
         FenceMgr.m_pInstance.AddHP(1000000);                // a fence that holds through 100 waves
         RunUntil(() => enemies.m_EnemySpeedAddedRate > 1f, 600f);
         Assert.Equal(1.5f, enemies.m_EnemySpeedAddedRate);
@@ -202,11 +204,13 @@ public class LevelTests : GameTest
         float slowed = NextZombie(z => !before.Contains(z.gameObject)).m_MoveStrategy.GetBasicMoveSpeed();
         Assert.Contains(speeds, v => Math.Abs(v * 0.6667f - slowed) < 1e-4f);
 
-        List<ZombieBase> onScreen = Walking();
-        Assert.NotEmpty(onScreen);
-        UI.OnClick_BombItem();
-        UI.OnClick_BombItem();                              // while it goes off: nothing
-        Assert.All(onScreen, z => Assert.Equal(ENEMY_STATE.STATE_DEAD, State(z)));
+        // Pressed in the frame after a wave is made: its zombies start first, then all are bombed
+        RunUntil(() => EnemyManager.m_pInstance.m_EnemyAlive.Exists(z => z.GetComponent<ZombieBase>().m_pState == null), 30f);
+        List<ZombieBase> walking = EnemyManager.m_pInstance.m_EnemyAlive.Select(go => go.GetComponent<ZombieBase>())
+            .Where(z => z.m_pState == null || State(z) == ENEMY_STATE.STATE_MOVE).ToList();
+        Click(UI.OnClick_BombItem);
+        Click(UI.OnClick_BombItem);                         // while it goes off: nothing
+        Assert.All(walking, z => Assert.Equal(ENEMY_STATE.STATE_DEAD, State(z)));
         Assert.Equal(1, Data.m_ItemNums[(int)ITEM_TYPE.ITEM_BOMB]);
         Assert.Equal("1", UI.m_BombItemNums.text);
     }
@@ -224,17 +228,23 @@ public class LevelTests : GameTest
         UILabel counter = UI.m_LightNum;
         Assert.Equal("1", counter.text);                    // one release a level at level 1
 
-        ZombieBase first = NextZombie(z => z.transform.position.y < Common.LIGHTNING_POS_Y_MAX[1]);
+        Func<ZombieBase, bool> inField = z => z.transform.position.y < Common.LIGHTNING_POS_Y_MAX[1];
+        ZombieBase first = NextZombie(inField);
+        if (kind == LIGHTNING_TYPE.LIGHTNING_PULSE)
+            first = NextZombie(z => inField(z) && Walking().Count(inField) >= 2);
         LightningMgr.m_pInstance.OnClick_Lightning();
         Run(0.1f);
         if (kind == LIGHTNING_TYPE.LIGHTNING_PULSE)
         {
-            Assert.Equal(ENEMY_STATE.STATE_NONE, State(first));
+            List<ZombieBase> stopped = Walking().Where(inField).ToList();
             Vector3 at = first.transform.position;
             Run(1f);
-            Assert.Equal(at, first.transform.position);     // stopped for its 2 seconds
+            Assert.Equal(at, first.transform.position);     // stopped for its 2 seconds, in its move state
             Assert.InRange(float.Parse(counter.text), 0.5f, 1f);
-            RunUntil(() => State(first) == ENEMY_STATE.STATE_MOVE, 1.5f);
+            ZombieBase other = stopped.First(z => z != first);
+            Kill(other);                                    // taps still kill
+            Assert.Equal(ENEMY_STATE.STATE_DEAD, State(other));
+            RunUntil(() => first.transform.position.y < at.y, 1.5f);   // then walks on
         }
         else
         {

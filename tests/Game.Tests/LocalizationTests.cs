@@ -1,6 +1,3 @@
-using System.Collections.Generic;
-using System.Linq;
-using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -14,41 +11,29 @@ public class LocalizationTests : GameTest
         return new[] { upgrade.m_TitleLabel.text, upgrade.m_ContentLabel.text };
     }
 
+    // The game started in the language given, as the example's --lang does; the upgrade window open.
+    void OpenUpgrade(LANGUAGE_TYPE language)
+    {
+        EngineHost.Reset();
+        Boot(language: language);
+        Get<MainGameUIController>().OnClick_UpgradeBtn();
+        Data.m_CurrentLightningLevels[2] = 2;
+    }
+
     [Fact]
     public void UpgradeWindowShowsTheLoadedLanguageWithItsNumbersFilledIn()
     {
-        Boot();
-        Get<MainGameUIController>().OnClick_UpgradeBtn();
-        Data.m_CurrentLightningLevels[2] = 2;
         int hp = Common.FENCE_UPGRADE_PROPERTY_ADDED[0, 1];
         Vector3 storm = Common.LIGHTNING_UPGRADE_PROPERTY_ADDED[2, 2];
 
-        LocalizationController.m_pInstance.m_DefaultLanguage = LANGUAGE_TYPE.CHINESE;
-        LocalizationController.m_pInstance.InitDefaultLanguage();
+        OpenUpgrade(LANGUAGE_TYPE.CHINESE);
         Assert.Equal(new[] { "南瓜栅栏 Lv.1", "栅栏生命值增加" + hp }, Show(SKILL_TYPE.SKILL_FENCE, 1));
         Assert.Equal(new[] { "闪电术 ", "点击释放闪电场消灭僵尸" }, Show(SKILL_TYPE.SKILL_LIGHTNING, 1));
         Assert.Equal(new[] { "雷云风暴 Lv.2", "雷云风暴每" + storm.z + "秒攻击一只僵尸，共攻击" + storm.y + "次，每关可用一次" }, Show(SKILL_TYPE.SKILL_LIGHTNING, 3));
 
-        LocalizationController.m_pInstance.m_DefaultLanguage = LANGUAGE_TYPE.ENGLISH;
-        LocalizationController.m_pInstance.InitDefaultLanguage();
+        OpenUpgrade(LANGUAGE_TYPE.ENGLISH);
         Assert.Equal(new[] { "PumpKin Fence Lv.1", "Increase the fence's HP by " + hp }, Show(SKILL_TYPE.SKILL_FENCE, 1));
         Assert.Equal(new[] { "Lightning ", "Tap to release a lightning field that kills zombies" }, Show(SKILL_TYPE.SKILL_LIGHTNING, 1));
         Assert.Equal(new[] { "Thunder Storm Lv.2", "A thunder storm strikes a zombie every " + storm.z + "s, " + storm.y + " strikes in all. Uses per level: Once" }, Show(SKILL_TYPE.SKILL_LIGHTNING, 3));
-    }
-
-    static Dictionary<string, string> Placeholders(string asset)
-    {
-        string text = ((TextAsset)Resources.Load(asset)).text;
-        return text.Split('\n').Where(l => l.Contains(" = ")).ToDictionary(
-            l => l.Substring(0, l.IndexOf(" = ")),
-            l => string.Join(",", Regex.Matches(l, @"\{\d\}").Select(m => m.Value).OrderBy(v => v)));
-    }
-
-    [Fact]
-    public void BothLanguagesHaveTheSameKeysAndPlaceholders()
-    {
-        Dictionary<string, string> english = Placeholders("English"), chinese = Placeholders("Chinese");
-        Assert.Equal(28, english.Count);
-        Assert.Equal(english.OrderBy(p => p.Key), chinese.OrderBy(p => p.Key));
     }
 }

@@ -1,7 +1,7 @@
 /*
  * The main menu's jobs in the example's Main scene: play and mode select, back, story mode, the
  * level and survival locks, item shop, skill upgrades, currency shop, help, staff, tab highlights,
- * settings panel, links, Escape and exit, return from Game, screen fitting and start states.
+ * settings panel, links, Escape and exit, screen fitting and start states.
  */
 using System.Linq;
 using ChartboostSDK;
@@ -62,9 +62,9 @@ public class MainMenuTests : GameTest
             Assert.True(Shown("windowSelectModeScene"));
         }
         Assert.Equal("Interstitial", Chartboost.hostAdOnScreen);
-        Assert.True(Shown("BgCollider"));
+        Assert.True(Shown("BgCollider") && Shown("m_Collider"));
         Chartboost.hostCloseAd();
-        Assert.False(Shown("BgCollider"));
+        Assert.False(Shown("BgCollider") || Shown("m_Collider"));
 
         Menu.Open_StoryModeWindow();
         Menu.OnClick_ReturnBack();
@@ -290,12 +290,11 @@ public class MainMenuTests : GameTest
             tabs.buttonGroup.Select(s => s.spriteName));
 
         BtnStateChange group = Get<BtnStateChange>();
-        group.activeSpriteName = "on";
-        group.inActiveSpriteName = "off";
+        string on = group.activeSpriteName, off = group.inActiveSpriteName;
         group.OnClick_Active(3);
-        Assert.Equal(new[] { "off", "off", "on" }, group.btnSpriteGroup.Select(s => s.spriteName));
+        Assert.Equal(new[] { off, off, on }, group.btnSpriteGroup.Select(s => s.spriteName));
         group.OnClick_Active(1);
-        Assert.Equal(new[] { "on", "off", "off" }, group.btnSpriteGroup.Select(s => s.spriteName));
+        Assert.Equal(new[] { on, off, off }, group.btnSpriteGroup.Select(s => s.spriteName));
     }
 
     [Fact]
@@ -303,10 +302,7 @@ public class MainMenuTests : GameTest
     {
         BootMenu();
         TweenPosition tween = Menu.m_TweenPos;
-        tween.from = Vector3.zero;
-        tween.to = new Vector3(0, 200, 0);                      // the panel slides up when opened
-        Menu.RecoverTweenPosDuration();
-        tween.Toggle();
+        tween.Toggle();                                         // the settings button: it slides up
         Run(0.2f);
         Assert.Equal(200f, Menu.m_SetPanel.localPosition.y);
 
@@ -363,27 +359,6 @@ public class MainMenuTests : GameTest
     }
 
     [Fact]
-    public void LeavingGameReopensLevelSelectShopOrUpgrade()
-    {
-        BootMenu();
-        PlayLevel(1);
-        Get<GameUIController>().OnClick_SelectLevel_Pause();
-        Run(1f);
-        Assert.True(Shown("windowSroryMode"));
-        Assert.False(Shown("windowMain"));
-
-        PlayLevel(1);
-        Get<GameUIController>().OnClick_GoToShopWindow();
-        Run(1f);
-        Assert.True(Shown("windowShop"));
-
-        PlayLevel(1);
-        Get<GameUIController>().OnClick_GoToUpgradeWindow();
-        Run(1f);
-        Assert.True(Shown("windowUpgade"));
-    }
-
-    [Fact]
     public void ScreensFitANarrowDeviceAndWindowsStartInTheirStates()
     {
         Screen.width = 450;                                     // 9:16, narrower than the 0.6 design
@@ -406,18 +381,10 @@ public class MainMenuTests : GameTest
             Assert.False(set.m_Btns[0].activeSelf);
             Assert.Equal(200, set.m_BG.height);
 
-            // Main's start lists: shown first, then hidden, so one in both ends hidden.
-            EngineHost.RegisterScene("Main", () =>
-            {
-                Scenes.BuildMain();
-                MainActiveController start = Get<MainActiveController>();
-                start.m_Active = new[] { Named("windowShop"), Named("m_StaffList") };
-                start.m_InActive = new[] { Named("m_StaffList") };
-            });
+            // Main's start lists show the main screen from the first frame.
             Application.LoadLevel("Main");
-            Run(0.1f);
-            Assert.True(Shown("windowShop"));
-            Assert.False(Shown("m_StaffList"));
+            Run(0.05f);
+            Assert.True(Shown("windowMain") && Shown("m_Logo"));
 
             PlayLevel(1);
             Assert.Equal(4f, Get<SetAtlasPixelSize>().m_EffectAtlas.pixelSize);

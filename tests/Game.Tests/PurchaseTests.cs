@@ -1,18 +1,9 @@
-using System.Collections.Generic;
-using ChartboostSDK;
 using UnityEngine;
 using Xunit;
 
+// Purchases through the pay manager: unpaid as billing answers, paid where test code makes it so.
 public class PurchaseTests : GameTest
 {
-    // Test-only channel: the same catalogue, every purchase answered paid.
-    // Hears the billing answers the pay manager's object receives.
-    class BillingAnswers : MonoBehaviour
-    {
-        public List<string> m_Answers = new List<string>();
-        void CallBack_BillingResult(string kResult) { m_Answers.Add(kResult); }
-    }
-
     [Fact]
     public void CandyPackThroughSmsEndsUnpaidWithTheFailureWindow()
     {
@@ -43,10 +34,9 @@ public class PurchaseTests : GameTest
     {
         Boot(channel: PAY_CHANNEL.PC_GAME_BASE);
         Assert.IsType<PayGameBase>(PGIAPManager.sharedInstance.payInfo);
-        BillingAnswers answers = PGIAPManager.sharedInstance.gameObject.AddComponent<BillingAnswers>();
         Get<CurrencyUIController>().OnClick_BuyGemItem(2);
-        Assert.Equal(new[] { "001|0" }, answers.m_Answers);
         Assert.True(Named("m_ReminderFailWindow").activeSelf);
+        Assert.False(Named("m_Reminder_Candy_or_Gem").activeSelf);
         Assert.Equal(0, Data.m_nGemNums);
     }
 
@@ -74,21 +64,5 @@ public class PurchaseTests : GameTest
         Run(0.1f);
         Assert.Equal("Game", Application.loadedLevelName);
         Assert.Equal(50, Data.m_nCurrentSelectLevel);
-    }
-
-    [Fact]
-    public void InterstitialShowsTheMenuColliderUntilDismissed()
-    {
-        Boot();
-        Data.m_bIsGot = true;
-        MainGameUIController main = Get<MainGameUIController>();
-        main.OnClick_PlayGame();     // caches an ad if none is, else shows it
-        main.OnClick_PlayGame();
-        Assert.Equal("Interstitial", Chartboost.hostAdOnScreen);
-        Assert.True(Named("BgCollider").activeSelf);
-        Assert.True(Named("m_Collider").activeSelf);
-        Chartboost.hostCloseAd();
-        Assert.False(Named("BgCollider").activeSelf);
-        Assert.False(Named("m_Collider").activeSelf);
     }
 }

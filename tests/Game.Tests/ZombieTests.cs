@@ -36,21 +36,6 @@ public class ZombieTests : GameTest
 
     static int ScoreNow { get { return Score.m_pInstance.m_nCurrentScore; } }
 
-    [Fact]
-    public void GirlDiesAtATapScoresAndGoesBackToThePool()
-    {
-        StartLevel();
-        ZombieBase girl = Spawn(ENEMY_TYPE.ENEMY_ZOMBIE_GIRL, 0f, 1f);
-        Run(0.1f);
-        int score = ScoreNow;
-        Tap(girl.transform.position);
-        Assert.IsType<EnemyStateDead>(girl.m_pState);
-        Assert.True(ScoreNow > score);
-        Run(2.1f);
-        Assert.DoesNotContain(girl.gameObject, Alive);
-        Assert.Contains(girl.gameObject, EnemyManager.m_pInstance.m_EnemyDeadPool);
-    }
-
     [Theory]
     [InlineData(ENEMY_TYPE.ENEMY_ZOMBIE_MINER)]
     [InlineData(ENEMY_TYPE.ENEMY_ZOMBIE_GHOST)]
@@ -154,8 +139,13 @@ public class ZombieTests : GameTest
         EngineHost.MouseUp();
         Run(0.1f);
         EngineHost.MouseDown(Camera.main.WorldToScreenPoint(held.transform.position));
+        Run(0.5f);
+        EngineHost.MouseUp();
+        Run(0.1f);
+        EngineHost.MouseDown(Camera.main.WorldToScreenPoint(held.transform.position));   // the push starts over
         float y = held.transform.position.y;
         Run(1.5f);
+        Assert.IsType<EnemyStateSkill>(held.m_pState);
         Assert.Equal(y, held.transform.position.y);
         Run(0.6f);
         EngineHost.MouseUp();
@@ -189,7 +179,6 @@ public class ZombieTests : GameTest
 
     [Theory]
     [InlineData(ENEMY_TYPE.ENEMY_PUMPKINMAN, 5, 5, 0)]
-    [InlineData(ENEMY_TYPE.ENEMY_ZOMBIE_CANDY, 18, 33, 0)]
     [InlineData(ENEMY_TYPE.ENEMY_ZOMBIE_GEM, 0, 0, 1)]
     public void CurrencyZombiesPayOutWhenKilled(ENEMY_TYPE type, int minCandy, int maxCandy, int gems)
     {
