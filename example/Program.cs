@@ -85,7 +85,7 @@ public static class Program
         {
             case "wait": Run(Number(w[1])); break;
             case "click": Click(w[1], w.Skip(2).ToArray()); Run(Dt); break;
-            case "tap": Press(w); if (w.Length < 4 || w[3] == "0") { EngineHost.MouseUp(); Run(Dt); } break;
+            case "tap": if (Press(w) == 0) { EngineHost.MouseUp(); Run(Dt); } break;
             case "press": Press(w); break;
             case "release": EngineHost.MouseUp(); Run(Dt); break;
             case "key": EngineHost.KeyDown((KeyCode)Enum.Parse(typeof(KeyCode), w[1], true)); Run(Dt); break;
@@ -119,8 +119,9 @@ public static class Program
         return Camera.main.WorldToScreenPoint(new Vector3(Number(w[1]), Number(w[2]), 0));
     }
 
-    // A mouse button (0 left, the default; 1 right and 2 middle are down for one frame) pressed at x, y.
-    static void Press(string[] w)
+    // A mouse button (0 left, the default; 1 right and 2 middle are down for one frame) pressed at x, y;
+    // returns the button.
+    static int Press(string[] w)
     {
         int button = w.Length > 3 ? int.Parse(w[3]) : 0;
         if (button == 0)
@@ -128,6 +129,7 @@ public static class Program
         else
             EngineHost.MouseButtonDown(button, ScreenPoint(w));
         Run(Dt);
+        return button;
     }
 
     // The settings button in Main: its play-tween toggles the settings panel's tween.

@@ -154,7 +154,6 @@ namespace UnityEngine
         // As Unity does with a script that throws: the exception is logged and the caller goes on.
         static void LogException(Exception e)
         {
-            if (e is TargetInvocationException && e.InnerException != null) e = e.InnerException;
             EngineHost.Errors.Add(e);
             Debug.LogError(e.GetType().Name + ": " + e.Message);
         }
@@ -169,10 +168,10 @@ namespace UnityEngine
         }
 
         // Calls a lifecycle method if the script has it; an IEnumerator result runs as a coroutine.
-        static void Call(MonoBehaviour mb, string name)
+        static void Call(MonoBehaviour mb, string name, object arg = null, bool hasArg = false)
         {
             object r;
-            if (TryCall(mb, name, null, false, out r) && r is IEnumerator) StartCoroutine(mb, (IEnumerator)r);
+            if (TryCall(mb, name, arg, hasArg, out r) && r is IEnumerator) StartCoroutine(mb, (IEnumerator)r);
         }
 
         internal static object CallMethod(MonoBehaviour mb, string name, bool runCoroutine)
@@ -546,11 +545,7 @@ namespace UnityEngine
         {
             foreach (string name in away ? new[] { "OnApplicationFocus", "OnApplicationPause" } : new[] { "OnApplicationPause", "OnApplicationFocus" })
                 foreach (MonoBehaviour mb in s_Behaviours.ToArray())
-                {
-                    object r;
-                    if (mb.engRunning && !mb.engDestroyed && TryCall(mb, name, name == "OnApplicationPause" ? away : !away, true, out r) && r is IEnumerator)
-                        StartCoroutine(mb, (IEnumerator)r);
-                }
+                    if (mb.engRunning && !mb.engDestroyed) Call(mb, name, name == "OnApplicationPause" ? away : !away, true);
         }
 
         internal static void Reset()

@@ -229,9 +229,9 @@ public class LevelTests : GameTest
         Assert.Equal("1", counter.text);                    // one release a level at level 1
 
         Func<ZombieBase, bool> inField = z => z.transform.position.y < Common.LIGHTNING_POS_Y_MAX[1];
-        ZombieBase first = NextZombie(inField);
-        if (kind == LIGHTNING_TYPE.LIGHTNING_PULSE)
-            first = NextZombie(z => inField(z) && Walking().Count(inField) >= 2);
+        // The impulse: two in the field, one to tap while stopped and one to see walk on
+        ZombieBase first = kind == LIGHTNING_TYPE.LIGHTNING_PULSE
+            ? NextZombie(z => inField(z) && Walking().Count(inField) >= 2) : NextZombie(inField);
         LightningMgr.m_pInstance.OnClick_Lightning();
         Run(0.1f);
         if (kind == LIGHTNING_TYPE.LIGHTNING_PULSE)
