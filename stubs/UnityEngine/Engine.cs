@@ -514,6 +514,8 @@ namespace UnityEngine
                         Call(mb, "Start");
                     }
             }
+            // As in Unity, the physics step and its trigger messages come after the pending Starts, before input and Update.
+            Physics.CheckTriggers2D();
             foreach (Action input in s_HostInput.ToArray())
             {
                 try { input(); }
@@ -527,7 +529,6 @@ namespace UnityEngine
             RunCoroutines();
             foreach (MonoBehaviour mb in s_Behaviours.ToArray())
                 if (mb.engStarted && mb.engRunning && !mb.engDestroyed) Call(mb, "LateUpdate");
-            Physics.CheckTriggers2D();
 
             EngineHost.Drawn.Clear();
             foreach (MonoBehaviour mb in s_Behaviours.ToArray())

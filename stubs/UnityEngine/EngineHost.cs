@@ -19,8 +19,8 @@ namespace UnityEngine
         // Application.LoadLevel(name) keeps only DontDestroyOnLoad objects and runs build.
         public static void RegisterScene(string name, Action build) { Engine.s_Scenes[name] = build; }
 
-        // One frame of dt real seconds: Start, the queued input, Update, due Invokes, coroutines and animation
-        // events (scaled time), LateUpdate, 2D triggers, OnGUI, then queued destroys.
+        // One frame of dt real seconds: Start, 2D triggers, the queued input, Update, due Invokes, coroutines and
+        // animation events (scaled time), LateUpdate, OnGUI, then queued destroys.
         public static void Frame(float dt) { Engine.Frame(dt); }
 
         public static void Run(float seconds, float dt = 0.05f)

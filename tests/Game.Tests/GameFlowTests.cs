@@ -141,7 +141,7 @@ public class GameFlowTests : GameTest
         Lose();
         Assert.Equal(GAME_STATES.STATE_LOSE, Data.m_GameState);
         Assert.False(Shown("m_GamePlayingWindow"));
-        UI.OnClick_ReStartGame();
+        Click(UI.OnClick_ReStartGame);                  // inside a frame: no drop item's trigger before its Start
         Assert.False(Shown("m_GameOverWindow"));
         Assert.True(Shown("m_GamePlayingWindow"));
         Assert.Equal(GAME_STATES.STATE_PLAYING, Data.m_GameState);
