@@ -8,7 +8,10 @@ public class EffectBase : MonoBehaviour
 	public virtual void PlayEffect(Vector3 kPosition)
     {
         if (m_animator == null)
+        {
             Debug.Log("animator is null");
+            m_animator = transform.GetComponent<Animator>();
+        }
 
         if (m_animator)
         {

@@ -36,6 +36,11 @@ public class EffectManager : MonoBehaviour
         }
 
         GameObject pObject = Instantiate(m_EffectData[(int)kEffectType], Common.DEAD_EFFECT_POS, Quaternion.identity) as GameObject;
+        if (kEffectType == EFFECT_TYPE.EFFECT_COMBO)
+        {
+            pObject.transform.parent = m_ComboParent;
+            pObject.transform.localScale = new Vector3(400, 400, 1);
+        }
         m_EffectAlive.Add(pObject);
         return pObject;
     }

@@ -100,6 +100,15 @@ public class EnemyManager : MonoBehaviour {
         EnemyObj.transform.localScale = new Vector3(Common.ORIGIN_SCALE, Common.ORIGIN_SCALE, 1);
     }
 
+    //没有延迟的僵尸立即刷出，否则等待一段时间再刷出
+    private void CreateEnemyAfterWait(EnemyInfo kEnemyInfo)
+    {
+        if (kEnemyInfo.m_WaitTime == 0.0f)
+            CreateEnemy(kEnemyInfo.m_x, kEnemyInfo.m_y, kEnemyInfo);
+        else
+            m_TimerList.Add(new TimerSpawn(new TimerSpawn.callFunc(this.CreateEnemy), kEnemyInfo.m_WaitTime, true, -1, -1, kEnemyInfo));
+    }
+
     //根据编号取得出生坐标
     private Vector3 GetEnemyPos(int kx, int ky, ENEMY_TYPE kEnemyType)
     {
@@ -212,11 +221,11 @@ public class EnemyManager : MonoBehaviour {
                             GameRunningData.m_pInstance.m_isBuffUsed[(int)BUFF_TYPE.BUFF_GEM] = true;
                             break;
                     }                    
-                    CreateEnemy(tempInfo.m_x, tempInfo.m_y, tempInfo);
+                    CreateEnemyAfterWait(tempInfo);
                 }
                 else
                 {
-                    CreateEnemy(SpawnInfo.m_EnemyInfo[i].m_x, SpawnInfo.m_EnemyInfo[i].m_y, SpawnInfo.m_EnemyInfo[i]);
+                    CreateEnemyAfterWait(SpawnInfo.m_EnemyInfo[i]);
                 }
             }
         }
@@ -381,7 +390,7 @@ public class EnemyManager : MonoBehaviour {
                     }
                 }
             }
-            else if (m_nCurrentSpawnCounter == m_LevelLogicInfo.m_EnemySpawnNum && m_EnemyAlive.Count == 0 && !GameRunningData.m_pInstance.m_bIsSurvivalMode && m_bIsWin == false)
+            else if (m_nCurrentSpawnCounter == m_LevelLogicInfo.m_EnemySpawnNum && m_EnemyAlive.Count == 0 && m_TimerList.Count == 0 && !GameRunningData.m_pInstance.m_bIsSurvivalMode && m_bIsWin == false)
             {//胜利逻辑，非Survivor模式胜利
                 if (GameRunningData.m_pInstance.m_GameState == GAME_STATES.STATE_LOSE)
                 {//不可能再胜利啦！

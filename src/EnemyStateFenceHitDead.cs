@@ -8,7 +8,7 @@ public class EnemyStateFenceHitDead : EnemyStateBase
     {
         m_Enemy = kEnemy;
         m_EnemyScript = m_Enemy.GetComponent<ZombieBase>();
-        m_EnemyState = ENEMY_STATE.STATE_FENCE_HITBACK;
+        m_EnemyState = ENEMY_STATE.STATE_FENCE_HITDEAD;
     }
 
     public override void EndState()

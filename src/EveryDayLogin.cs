@@ -1,5 +1,6 @@
 using UnityEngine;
 using System;
+using System.Globalization;
 
 public class EveryDayLogin : MonoBehaviour {
 
@@ -13,7 +14,7 @@ public class EveryDayLogin : MonoBehaviour {
 	{
 		DateTime lastDate = new DateTime();
 
-		DateTime.TryParse(GameRunningData.m_pInstance.m_sLastLoginDay, out lastDate);
+		DateTime.TryParse(GameRunningData.m_pInstance.m_sLastLoginDay, CultureInfo.InvariantCulture, DateTimeStyles.None, out lastDate);
 
 		DateTime currentDate = new DateTime();
 		string currentDateString = kCurrentDate;
@@ -21,10 +22,10 @@ public class EveryDayLogin : MonoBehaviour {
 		{
 			return -1;
 		}
-		DateTime.TryParse(currentDateString, out currentDate);
+		DateTime.TryParse(currentDateString, CultureInfo.InvariantCulture, DateTimeStyles.None, out currentDate);
 
 
-		int days = (int)((currentDate - lastDate).TotalDays + 0.1);//天
+		int days = (currentDate.Date - lastDate.Date).Days;//天
 
 		int zongHours = DateTime.Now.Hour;//总小时
 		int lastHour = lastDate.Hour;
@@ -79,7 +80,7 @@ public class EveryDayLogin : MonoBehaviour {
 		MainSceneCurrencyShop.GetInstance().GetGem(gemNum);//增加宝石
 		
 		GameRunningData.m_pInstance.m_bIsGot = true;//已领取
-		GameRunningData.m_pInstance.m_sLastLoginDay = DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss");
+		GameRunningData.m_pInstance.m_sLastLoginDay = DateTime.Now.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
 		
 		ProfileManager.GetInstance().SaveEveryDayLoginInfo();
 		
@@ -105,7 +106,7 @@ public class EveryDayLogin : MonoBehaviour {
 			
 			UpdateNextDayLogin();
 		}
-		else//久未登录，登陆计数器重置
+		else if (days == 2)//久未登录，登陆计数器重置
 		{
 			GameRunningData.m_pInstance.m_bIsGot = false;
 			

@@ -1677,7 +1677,7 @@ public class GameUIController : MonoBehaviour
                     m_bIsShowStarRight = false;
                 }
 
-                if (m_nCurrentScore > m_nTotalScore)
+                if (m_nCurrentScore >= m_nTotalScore)
                 {
                     m_ScoreLable.text = m_nTotalScore.ToString();
                     m_bIsAddingScore = false;
@@ -1698,7 +1698,7 @@ public class GameUIController : MonoBehaviour
             else
             {
                 m_ScoreLbl_Survive.text = m_nCurrentScore.ToString("f0");
-                if (m_nCurrentScore > m_nTotalScore)
+                if (m_nCurrentScore >= m_nTotalScore)
                 {
                     m_ScoreLbl_Survive.text = m_nTotalScore.ToString();
                     m_bIsAddingScore = false;

@@ -18,6 +18,7 @@ public class InvincibleEffect : EffectBase
         if (m_animator)
         {
             transform.position = kPosition;
+            gameObject.SetActive(true);
 			m_animator.SetTrigger("clicked");
             SoundController.m_pInstance.PlaySoundByName("Blocking");
             Score.m_pInstance.SetComboZero();

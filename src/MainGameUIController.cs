@@ -96,6 +96,11 @@ public class MainGameUIController : MonoBehaviour {
 		m_pInstance = this;
 	}
 
+	// The next Main scene's upgrade window registers anew
+	void OnDestroy(){
+		event_SkillNotice = null;
+	}
+
 #region ChartBoost Callback
 	/// <summary>
 	/// Chartboost callbacks, subscribed in OnEnable. Display events show BgCollider and dismiss

@@ -1,5 +1,5 @@
 /*
- * Every frame, hides buttons whose world y is at or below m_TargetHeight and shows them again once
+ * Every frame, hides buttons whose world y is below m_TargetHeight and shows them again once
  * they are at or above it. It also sets the background height to m_bgTarget's local y plus 60; for
  * example, 140 gives 200.
  */
@@ -15,7 +15,7 @@ public class SetTweenUIController : MonoBehaviour {
 		for(int i=0;i<m_Btns.Length;i++){
 			GameObject kCurrentBtn = m_Btns[i];
 			if(kCurrentBtn.activeSelf){				
-				if(kCurrentBtn.transform.position.y <= m_TargetHeight.position.y){
+				if(kCurrentBtn.transform.position.y < m_TargetHeight.position.y){
 					kCurrentBtn.SetActive(false);
 				}				
 			}

@@ -217,15 +217,15 @@ public class UpgradeUIController : MonoBehaviour
 
 
 			// 前置要求
-			if (nFenceLevel >= m_SkillRequirements[i] && nFenceLevel != 6)
+			if (nFenceLevel >= m_SkillRequirements[i])
 			{
 				m_BgShinningFrame[i].SetActive(true);
 			}
-			if (nLightningLevel >= m_SkillRequirements[i] && nLightningLevel != 6)
+			if (nLightningLevel >= m_SkillRequirements[i])
 			{
 				m_BgShinningFrame[i + 3].SetActive(true);
 			}
-			if (nBuffLevel >= m_SkillRequirements[i] && nBuffLevel != 6)
+			if (nBuffLevel >= m_SkillRequirements[i])
 			{
 				m_BgShinningFrame[i + 6].SetActive(true);
 			}
@@ -1101,12 +1101,17 @@ public class UpgradeUIController : MonoBehaviour
 		{
 			return false;
 		}
+        // 先检查货币量是否准备
+        if (!SkillStore.GetInstance().IsCurrencyEnough(kCurrentSkillType, kCurrentSkillGroup))
+        {
+            return false;
+        }
 		if (kCurrentSkillGroup == 1)
 		{
 			return true;
 		}
 	
-		// 先检查等级准备
+		// 再检查等级准备
 		if (kCurrentSkillGroup == 2)
 		{
             switch (kCurrentSkillType)
@@ -1162,11 +1167,6 @@ public class UpgradeUIController : MonoBehaviour
                 default:
                     break;
             }
-            return false;
-        }
-        // 再检查货币量是否准备
-        if (!SkillStore.GetInstance().IsCurrencyEnough(kCurrentSkillType, kCurrentSkillGroup))
-        {
             return false;
         }
 		return false;

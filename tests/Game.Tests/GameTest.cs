@@ -4,6 +4,7 @@
  * the engine stand-in is one static world. A test fails when a script threw during it.
  */
 using System;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -16,6 +17,7 @@ public abstract class GameTest : IDisposable
 {
     static HttpListener s_TimeServer;
     static int s_Port;
+    static readonly CultureInfo s_Culture = CultureInfo.CurrentCulture;   // a test may change it
     readonly string m_PrefsFile = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N") + ".txt");
 
     protected static string ServerTimeUrl { get { return "http://127.0.0.1:" + s_Port + "/plugin/servertime.php"; } }
@@ -41,6 +43,7 @@ public abstract class GameTest : IDisposable
     {
         Exception[] errors = EngineHost.Errors.ToArray();
         EngineHost.Reset();
+        CultureInfo.CurrentCulture = s_Culture;
         File.Delete(m_PrefsFile);
         if (errors.Length > 0)
             throw new AggregateException("the game's scripts threw", errors);

@@ -75,10 +75,13 @@ public class LevelTests : GameTest
     {
         Boot();
         PlayLevel(1);
+        SpawnInfo[] waves = EnemyManager.m_pInstance.m_LevelLogicInfo.m_SpawnInfo;
+        waves[waves.Length - 1].m_EnemyInfo[0].m_WaitTime = 20f;    // one of the last wave comes late
         int candy = Data.m_nCandyNums, gem = Data.m_nGemNums;
         for (ZombieBase z = NextZombie(); z != null; z = NextZombie())
             Kill(z);
         Assert.Equal(GAME_STATES.STATE_WIN, Data.m_GameState);
+        Assert.Empty(EnemyManager.m_pInstance.m_TimerList);            // not won before it came
         int score = Score.m_pInstance.m_nCurrentScore;
         Run(3f);
 
@@ -112,6 +115,8 @@ public class LevelTests : GameTest
         Kill(NextZombie(z => z.m_EnemyType == ENEMY_TYPE.ENEMY_ZOMBIE_CANDY));
         RunUntil(() => Data.m_nCandyNums > candy, 5f);
         RunUntil(() => UI.m_GameOverWindow.activeSelf, 120f); // the others break the fence
+        // the fence's damage showed its wood splinters, which went back to the pool once played
+        Assert.Contains(EffectManager.m_pInstance.m_EffectDeadPool, e => e.GetComponent<WoodParticleEffect>() != null);
 
         Assert.Equal(GAME_STATES.STATE_LOSE, Data.m_GameState);
         Assert.Equal(candy, Data.m_nCandyNums);

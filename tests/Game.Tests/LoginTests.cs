@@ -1,21 +1,23 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using Xunit;
 
 public class LoginTests : GameTest
 {
-    // The profile as a player who logged in yesterday on kDay and claimed it.
+    // The profile as a player who logged in late yesterday evening on kDay and claimed it.
     static void LastLoginYesterday(int kDay)
     {
         PlayerPrefs.SetInt(ProfileManager.m_sSaveFile + "CurrentDay", kDay);
         PlayerPrefs.SetInt(ProfileManager.m_sSaveFile + "IsGot", 1);
-        PlayerPrefs.SetString(ProfileManager.m_sSaveFile + "LastLoginDay", DateTime.Now.AddDays(-1).ToString("MM/dd/yyyy HH:mm:ss"));
+        PlayerPrefs.SetString(ProfileManager.m_sSaveFile + "LastLoginDay", DateTime.Today.AddMinutes(-1).ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture));
         PlayerPrefs.Save();
     }
 
     [Fact]
     public void YesterdaysLoginAdvancesTheDayAndItsAwardIsPaidOnce()
     {
+        CultureInfo.CurrentCulture = new CultureInfo("de-DE");   // day first, dots between
         LastLoginYesterday(2);
         Boot();
         EveryDayUIController ui = Get<EveryDayUIController>();
@@ -47,8 +49,9 @@ public class LoginTests : GameTest
         Assert.Equal((int)Common.EVERYDAY_AWARDS[2].x, Data.m_nCandyNums);
     }
 
+    // Without the server's date the saved streak stands, neither reset nor advanced.
     [Fact]
-    public void WithTheTimeServerDownTheStreakStartsAgainAtDayOne()
+    public void WithTheTimeServerDownTheSavedStreakIsKept()
     {
         LastLoginYesterday(4);
         System.Net.Sockets.TcpListener probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
@@ -58,8 +61,8 @@ public class LoginTests : GameTest
         Boot(serverTimeUrl: "http://127.0.0.1:" + port + "/plugin/servertime.php");
         Run(3f);
         Assert.Equal(string.Empty, ServerTime.m_pIns.DateString);
-        Assert.Equal(1, Data.m_nCurrentDay);
-        Assert.False(Data.m_bIsGot);
-        Assert.True(Get<EveryDayUIController>().m_RedNotice.activeSelf);
+        Assert.Equal(4, Data.m_nCurrentDay);
+        Assert.True(Data.m_bIsGot);
+        Assert.False(Get<EveryDayUIController>().m_RedNotice.activeSelf);
     }
 }

@@ -166,6 +166,7 @@ public class MainMenuTests : GameTest
         Menu.OnClick_UpgradeBtn();
         Assert.True(Shown("windowUpgade"));
         UpgradeUIController up = Get<UpgradeUIController>();
+        Assert.False(up.m_RedNotice[0].activeSelf);              // 200 candy of the 1000 it needs
 
         up.OnClick_SkillBtn(SKILL_TYPE.SKILL_FENCE, 2);          // needs the pumpkin fence at level 4
         up.OnClick_UpgradeBtn();

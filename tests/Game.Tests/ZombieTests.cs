@@ -46,7 +46,7 @@ public class ZombieTests : GameTest
         RunUntil(() => z.m_pState is EnemyStateSkill, 9f);
         Tap(z.transform.position);
         Assert.IsType<EnemyStateSkill>(z.m_pState);
-        Assert.Contains(EffectManager.m_pInstance.m_EffectAlive, e => e.GetComponent<InvincibleEffect>() != null);
+        Assert.Contains(EffectManager.m_pInstance.m_EffectAlive, e => e.GetComponent<InvincibleEffect>() != null && e.activeSelf);
         RunUntil(() => z.m_pState is EnemyStateMove, 2f);
         Tap(z.transform.position);
         Assert.IsType<EnemyStateDead>(z.m_pState);
@@ -108,7 +108,7 @@ public class ZombieTests : GameTest
         RunUntil(() => queen.m_pState is EnemyStateAttack, 1f);
         Tap(queen.transform.position);
         Assert.IsType<EnemyStateAttack>(queen.m_pState);
-        Assert.Contains(EffectManager.m_pInstance.m_EffectAlive, e => e.GetComponent<InvincibleEffect>() != null);
+        Assert.Contains(EffectManager.m_pInstance.m_EffectAlive, e => e.GetComponent<InvincibleEffect>() != null && e.activeSelf);
         RunUntil(() => Alive.Exists(e => e.GetComponent<FireBall>() != null), 1f);
         int hp = FenceMgr.m_pInstance.GetCurrentHP();
         RunUntil(() => FenceMgr.m_pInstance.GetCurrentHP() == hp - 2, 3f);
@@ -227,8 +227,12 @@ public class ZombieTests : GameTest
         Data.m_CurrentBuffType = buff;
         Data.m_CurrentBuffLevels[(int)buff] = 0;                    // no chance after the first
         PlayLevel(1);
+        SpawnInfo first = EnemyManager.m_pInstance.m_LevelLogicInfo.m_SpawnInfo[0];
+        first.m_EnemyInfo[0].m_WaitTime = 1f;                        // its first zombie comes a second late
         RunUntil(() => Alive.Count > 0, 3f);
-        Assert.Equal(EnemyManager.m_pInstance.m_LevelLogicInfo.m_SpawnInfo[0].m_EnemyCount, Alive.Count);
+        Assert.Equal(first.m_EnemyCount - 1, Alive.Count);
+        Run(1.1f);
+        Assert.Equal(first.m_EnemyCount, Alive.Count);
         Assert.Single(Alive, e => e.GetComponent(zombie) != null);
         Assert.True(Data.m_isBuffUsed[(int)buff]);
         HashSet<GameObject> seen = new HashSet<GameObject>(Alive);
