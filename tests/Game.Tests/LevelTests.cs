@@ -235,21 +235,24 @@ public class LevelTests : GameTest
 
         Func<ZombieBase, bool> inField = z => z.transform.position.y < Common.LIGHTNING_POS_Y_MAX[1];
         // The impulse: two in the field, one to tap while stopped and one to see walk on
-        ZombieBase first = kind == LIGHTNING_TYPE.LIGHTNING_PULSE
-            ? NextZombie(z => inField(z) && Walking().Count(inField) >= 2) : NextZombie(inField);
+        if (kind == LIGHTNING_TYPE.LIGHTNING_PULSE)
+            NextZombie(z => inField(z) && Walking().Count(inField) >= 2);
+        else
+            NextZombie(inField);
         LightningMgr.m_pInstance.OnClick_Lightning();
         Run(0.1f);
         if (kind == LIGHTNING_TYPE.LIGHTNING_PULSE)
         {
-            List<ZombieBase> stopped = Walking().Where(inField).ToList();
-            Vector3 at = first.transform.position;
+            // The nearest is tapped, so that no tap lands on the one watched
+            List<ZombieBase> stopped = Walking().Where(inField).OrderBy(z => z.transform.position.y).ToList();
+            ZombieBase other = stopped[0], walker = stopped[1];
+            Vector3 at = walker.transform.position;
             Run(1f);
-            Assert.Equal(at, first.transform.position);     // stopped for its 2 seconds, in its move state
+            Assert.Equal(at, walker.transform.position);    // stopped for its 2 seconds, in its move state
             Assert.InRange(float.Parse(counter.text), 0.5f, 1f);
-            ZombieBase other = stopped.First(z => z != first);
             Kill(other);                                    // taps still kill
             Assert.Equal(ENEMY_STATE.STATE_DEAD, State(other));
-            RunUntil(() => first.transform.position.y < at.y, 1.5f);   // then walks on
+            RunUntil(() => walker.transform.position.y < at.y, 1.5f);   // then walks on
         }
         else
         {
