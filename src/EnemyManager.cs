@@ -233,15 +233,7 @@ public class EnemyManager : MonoBehaviour {
         {
             for (int i = 0; i < SpawnInfo.m_EnemyCount; i++)
             {
-                if (SpawnInfo.m_EnemyInfo[i].m_WaitTime == 0.0f)
-                {//刷出没有延迟的僵尸
-                    CreateEnemy(SpawnInfo.m_EnemyInfo[i].m_x, SpawnInfo.m_EnemyInfo[i].m_y, SpawnInfo.m_EnemyInfo[i]);
-                }
-                else
-                {//等待一段时间再刷出僵尸
-                    TimerSpawn timer = new TimerSpawn(new TimerSpawn.callFunc(this.CreateEnemy), SpawnInfo.m_EnemyInfo[i].m_WaitTime, true, -1, -1, SpawnInfo.m_EnemyInfo[i]);
-                    m_TimerList.Add(timer);
-                }
+                CreateEnemyAfterWait(SpawnInfo.m_EnemyInfo[i]);
             }
         }
         

@@ -1260,15 +1260,15 @@ public class UpgradeUIController : MonoBehaviour
 		int nCanUpgradeNum = 0;
 		for (int i = 0; i < 3; ++i)
 		{
-			if (CanUpgrade(SKILL_TYPE.SKILL_FENCE, i + 1) && SkillStore.GetInstance().IsCurrencyEnough(SKILL_TYPE.SKILL_FENCE, i + 1))
+			if (CanUpgrade(SKILL_TYPE.SKILL_FENCE, i + 1))
 			{
 				nCanUpgradeNum++;
 			}
-			if (CanUpgrade(SKILL_TYPE.SKILL_LIGHTNING, i + 1) && SkillStore.GetInstance().IsCurrencyEnough(SKILL_TYPE.SKILL_LIGHTNING, i + 1))
+			if (CanUpgrade(SKILL_TYPE.SKILL_LIGHTNING, i + 1))
 			{
 				nCanUpgradeNum++;
 			}
-			if (CanUpgrade(SKILL_TYPE.SKILL_BUFF, i + 1) && SkillStore.GetInstance().IsCurrencyEnough(SKILL_TYPE.SKILL_BUFF, i + 1))
+			if (CanUpgrade(SKILL_TYPE.SKILL_BUFF, i + 1))
 			{
 				nCanUpgradeNum++;
 			}
