@@ -25,7 +25,7 @@ public class BuffEnemyTip : EnemyTipsBase
             return false;
         }
 
-        m_CurrentBuffType = isShowBuffEnemyTips();
+        m_CurrentBuffType = GetBuffTypeToShow();
 
         if (m_CurrentBuffType == BUFF_TYPE.BUFF_NONE)
         {
@@ -46,7 +46,7 @@ public class BuffEnemyTip : EnemyTipsBase
         GameUIController.delegate_ShowTip.Invoke((int)m_CurrentBuffType + 4);
     }
 
-    private BUFF_TYPE isShowBuffEnemyTips()
+    private BUFF_TYPE GetBuffTypeToShow()
     {
         if (GameRunningData.m_pInstance.m_CurrentBuffType == BUFF_TYPE.BUFF_NONE)
         {

@@ -72,7 +72,7 @@ public class DropItemBase : MonoBehaviour {
 
 	protected virtual void Init(){
 
-		InitEnemyStateNone();
+		InitItemStateNone();
 
 		InitType();
 	}
@@ -81,7 +81,7 @@ public class DropItemBase : MonoBehaviour {
 
 	}
 
-	private void InitEnemyStateNone(){
+	private void InitItemStateNone(){
 		m_pState = new DropItemStateNone();
 		m_pState.BeginState(gameObject);
 	}

@@ -66,11 +66,11 @@ public class DropItemManager : MonoBehaviour {
 	{
 		for (int i = 0; i < 25; ++i)
 		{
-			GameObject newItem = Instantiate(m_DropItemData[0], Common.DEAD_EFFECT_POS, Quaternion.identity) as GameObject;
-			m_DropItemDeadPool.Add(newItem);
+			GameObject newCandy = Instantiate(m_DropItemData[0], Common.DEAD_EFFECT_POS, Quaternion.identity) as GameObject;
+			m_DropItemDeadPool.Add(newCandy);
 
-			GameObject newItem2 = Instantiate(m_DropItemData[1], Common.DEAD_EFFECT_POS, Quaternion.identity) as GameObject;
-			m_DropItemDeadPool.Add(newItem2);
+			GameObject newGem = Instantiate(m_DropItemData[1], Common.DEAD_EFFECT_POS, Quaternion.identity) as GameObject;
+			m_DropItemDeadPool.Add(newGem);
 		}
 	}
 

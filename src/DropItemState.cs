@@ -31,7 +31,7 @@ public class DropItemStateBase{
 
 public class DropItemStateDropping : DropItemStateBase{
 
-	private float m_nCurrentTime;
+	private float m_fCurrentTime;
 	private float m_StayTime;
 	
 	public override void BeginState(GameObject kItem)
@@ -50,8 +50,8 @@ public class DropItemStateDropping : DropItemStateBase{
 	
 	public override void ProcessLogic()
 	{
-		m_nCurrentTime += Time.deltaTime;
-		if (m_nCurrentTime >= m_StayTime)
+		m_fCurrentTime += Time.deltaTime;
+		if (m_fCurrentTime >= m_StayTime)
 		{
 			m_dropItemScript.ChangeState(DROPITEM_STATE.STATE_MOVE);
 		}

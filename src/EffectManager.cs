@@ -60,9 +60,9 @@ public class EffectManager : MonoBehaviour
         int nRemoveCount = 0;
         for (int i = 0; i < m_EffectDeadPool.Count; i++)
         {
-            EffectBase sss = m_EffectDeadPool[i].GetComponent<EffectBase>();
+            EffectBase pDeadEffect = m_EffectDeadPool[i].GetComponent<EffectBase>();
 
-            if (sss.m_EffectType == EFFECT_TYPE.EFFECT_COMBO)
+            if (pDeadEffect.m_EffectType == EFFECT_TYPE.EFFECT_COMBO)
             {
                 nRemoveCount++;
             }
@@ -72,8 +72,8 @@ public class EffectManager : MonoBehaviour
     public void PlayInvincibleEffect(Vector3 kPos)
     {
         GameObject pEffect = GetEffectFromPool(EFFECT_TYPE.INVINCIBLE_CLICKED);
-        InvincibleEffect pCountingEffect = pEffect.GetComponent<InvincibleEffect>();
-        pCountingEffect.PlayEffect(kPos);
+        InvincibleEffect pInvincibleEffect = pEffect.GetComponent<InvincibleEffect>();
+        pInvincibleEffect.PlayEffect(kPos);
 
         AchievementManager.GetInstance().CountAchData(ACHIEVEMENT_TYPE.INVINCIBLE_CLICKED, 1);
     }
@@ -86,15 +86,15 @@ public class EffectManager : MonoBehaviour
         }
 
         GameObject pEffect = GetEffectFromPool(EFFECT_TYPE.EFFECT_COMBO);
-        ComboEffect pCountingEffect = pEffect.GetComponent<ComboEffect>();
-        pCountingEffect.PlayEffect(kPos);
+        ComboEffect pComboEffect = pEffect.GetComponent<ComboEffect>();
+        pComboEffect.PlayEffect(kPos);
     }
 
     public void PlayBombItemEffect(Vector3 kPos)
     {
         GameObject pEffect = GetEffectFromPool(EFFECT_TYPE.EFFECT_BOMBITEM);
-        BombItemEffect pCountingEffect = pEffect.GetComponent<BombItemEffect>();
-        pCountingEffect.PlayEffect(kPos);
+        BombItemEffect pBombItemEffect = pEffect.GetComponent<BombItemEffect>();
+        pBombItemEffect.PlayEffect(kPos);
     }
 
     public void PlayPassiveLitEffect(Vector3 kPos)
@@ -117,10 +117,10 @@ public class EffectManager : MonoBehaviour
     public void PlayThunderBlock(Vector3 kPos)
     {
         GameObject pEffect = GetEffectFromPool(EFFECT_TYPE.EFFECT_THUNDERBLOCK);
-        BlockThunderEffect pCountingEffect = pEffect.GetComponent<BlockThunderEffect>();
+        BlockThunderEffect pThunderEffect = pEffect.GetComponent<BlockThunderEffect>();
 
         pEffect.SetActive(true);
-        pCountingEffect.PlayEffect(kPos);
+        pThunderEffect.PlayEffect(kPos);
     }
 
     void InitDeadPool()

@@ -155,14 +155,14 @@ public class EnemyManager : MonoBehaviour {
             return false;
         }
 
-        SpawnInfo SpawnInfo = m_LevelLogicInfo.m_SpawnInfo[m_nCurrentSpawnCounter];
-        if (SpawnInfo == null)
+        SpawnInfo spawnInfo = m_LevelLogicInfo.m_SpawnInfo[m_nCurrentSpawnCounter];
+        if (spawnInfo == null)
         {
             Debug.LogError("m_LevelLogicInfo.m_SpawnInfo is null: m_CurrentSpawnCounter = " + m_nCurrentSpawnCounter);
             return false;
         }
 
-        if (SpawnInfo.m_WaveType == WAVE_TYPE.WAVE_LAST)
+        if (spawnInfo.m_WaveType == WAVE_TYPE.WAVE_LAST)
         {//最后一波：场上还有怪且尚未创建这波怪时等待
             if (m_EnemyAlive.Count != 0 && !LastWaveReset.isLastWaveCreated)
             { 
@@ -191,16 +191,16 @@ public class EnemyManager : MonoBehaviour {
         int replaceIndex = -1;
         if (canSpecialSkillRelease)
         {
-            replaceIndex = GetReplaceIndex(SpawnInfo);
+            replaceIndex = GetReplaceIndex(spawnInfo);
         }
 
         if (canSpecialSkillRelease && replaceIndex != -1)
         {
-            for (int i = 0; i < SpawnInfo.m_EnemyCount; i++) {
+            for (int i = 0; i < spawnInfo.m_EnemyCount; i++) {
                 if (i == replaceIndex)
                 {
                     EnemyInfo tempInfo = new EnemyInfo();//temporarily containing sparkle zombie info except zombie type
-                    tempInfo.CopyEnemy(SpawnInfo.m_EnemyInfo[replaceIndex]);
+                    tempInfo.CopyEnemy(spawnInfo.m_EnemyInfo[replaceIndex]);
 
                     BUFF_TYPE buffType = GameRunningData.m_pInstance.m_CurrentBuffType;
 
@@ -225,15 +225,15 @@ public class EnemyManager : MonoBehaviour {
                 }
                 else
                 {
-                    CreateEnemyAfterWait(SpawnInfo.m_EnemyInfo[i]);
+                    CreateEnemyAfterWait(spawnInfo.m_EnemyInfo[i]);
                 }
             }
         }
         else
         {
-            for (int i = 0; i < SpawnInfo.m_EnemyCount; i++)
+            for (int i = 0; i < spawnInfo.m_EnemyCount; i++)
             {
-                CreateEnemyAfterWait(SpawnInfo.m_EnemyInfo[i]);
+                CreateEnemyAfterWait(spawnInfo.m_EnemyInfo[i]);
             }
         }
         

@@ -27,21 +27,21 @@ public class EveryDayLogin : MonoBehaviour {
 
 		int days = (currentDate.Date - lastDate.Date).Days;//天
 
-		int zongHours = DateTime.Now.Hour;//总小时
+		int currentHour = DateTime.Now.Hour;//当前小时
 		int lastHour = lastDate.Hour;
 
 		if (days == 0)
 		{
-			if (lastHour < kHour && zongHours < kHour)//若最后登陆时间小于上面传过来要判断的时间，		//并且当前时间小于上面传过来要判断时间
+			if (lastHour < kHour && currentHour < kHour)//若最后登陆时间小于上面传过来要判断的时间，		//并且当前时间小于上面传过来要判断时间
 				return 0;//则为同一天
-			else if (lastHour < kHour && zongHours >= kHour)//但当前时间大于等于上面传过来要判断时间
+			else if (lastHour < kHour && currentHour >= kHour)//但当前时间大于等于上面传过来要判断时间
 				return 1;//则为昨天
 			else if (lastHour >= kHour)
 				return 0;
 		}
 		else if (days == 1)
 		{
-			if (zongHours < kHour)//则为今天(昨天)
+			if (currentHour < kHour)//则为今天(昨天)
 				return 0;
 			else
 				return 1;//则为昨天

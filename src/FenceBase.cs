@@ -197,13 +197,13 @@ public class FenceBase : SceneObject {
 		
 		for (int i = 0; i < curAliveEnemy.Count; ++i)
 		{
-			GameObject child = curAliveEnemy[i] as GameObject;
+			GameObject enemy = curAliveEnemy[i] as GameObject;
 			
-			ZombieBase script = child.GetComponent<ZombieBase>() as ZombieBase;
+			ZombieBase zombie = enemy.GetComponent<ZombieBase>() as ZombieBase;
 			
-			Animator anim = child.GetComponent<Animator>();
+			Animator anim = enemy.GetComponent<Animator>();
 			
-			script.ChangeState(ENEMY_STATE.STATE_NONE);
+			zombie.ChangeState(ENEMY_STATE.STATE_NONE);
 			anim.speed = 0;
 		}
 	}

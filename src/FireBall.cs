@@ -22,8 +22,8 @@ public class FireBall : ZombieBase
 
 	public override void Largen()
 	{
-		float nEnemyPos = transform.position.y;
-		if (nEnemyPos >= Common.FAREST_POS_Y || nEnemyPos <= Common.NEAREST_POS_Y)
+		float fEnemyPosY = transform.position.y;
+		if (fEnemyPosY >= Common.FAREST_POS_Y || fEnemyPosY <= Common.NEAREST_POS_Y)
 			return;
 		
 		float fratio = (Common.FAREST_POS_Y - gameObject.transform.position.y) / m_fDistance;

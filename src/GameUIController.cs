@@ -120,8 +120,8 @@ public class GameUIController : MonoBehaviour
     public GameObject m_CannotConnectToStoreWindow;
 
     //滑动金钱收益用的数值
-    private float m_nCurrentScore;
-    private float m_nTotalScore;
+    private float m_fCurrentScore;
+    private float m_fTotalScore;
     private bool m_bIsAddingScore;
     private int m_nStar2Score;
     private bool m_bIsShowStarMiddle;
@@ -198,11 +198,11 @@ public class GameUIController : MonoBehaviour
         m_UpgradeNotice_StoryMode.transform.localPosition = new Vector3(-265f,-608f,0f);
         m_UpgradeNotice_SurviveMode.transform.localPosition = new Vector3(-265f,-200f,0);
 
-        int _tmpNum = 0;
+        int _canUpgradeNum = 0;
         if (delegate_canUpgrade != null)
         {
-            _tmpNum = delegate_canUpgrade();
-            if(_tmpNum <= 0)
+            _canUpgradeNum = delegate_canUpgrade();
+            if(_canUpgradeNum <= 0)
             {
                 return;
             }
@@ -210,11 +210,11 @@ public class GameUIController : MonoBehaviour
         
         if (!GameRunningData.m_pInstance.m_bIsSurvivalMode)
         {
-            m_CanUpgradeNumLbl_StoryMode.text = _tmpNum.ToString();
+            m_CanUpgradeNumLbl_StoryMode.text = _canUpgradeNum.ToString();
             StartCoroutine(MoveToShow(m_UpgradeNotice_StoryMode.transform));
         }else if (GameRunningData.m_pInstance.m_bIsSurvivalMode)
         {
-            m_CanUpgradeNumLbl_Survive.text = _tmpNum.ToString();
+            m_CanUpgradeNumLbl_Survive.text = _canUpgradeNum.ToString();
             StartCoroutine(MoveToShow(m_UpgradeNotice_SurviveMode.transform));
         }
     }
@@ -256,12 +256,12 @@ public class GameUIController : MonoBehaviour
 
     void InitRewardCurrency()
     {
-        var _choice = "+";
-        m_AwardCandy_Added.text = _choice + "0";
-        m_AwardGem_Added.text = _choice + "0";
+        var _plusSign = "+";
+        m_AwardCandy_Added.text = _plusSign + "0";
+        m_AwardGem_Added.text = _plusSign + "0";
 
-        m_AwardCandy_Added_Survive.text = _choice + "0";
-        m_AwardGem_Added_Survive.text = _choice + "0";
+        m_AwardCandy_Added_Survive.text = _plusSign + "0";
+        m_AwardGem_Added_Survive.text = _plusSign + "0";
     }
 
     #region 游戏胜利打开界面
@@ -403,12 +403,12 @@ public class GameUIController : MonoBehaviour
     void PreInitAddingScore()
     {
         //从0开始累积
-        m_nTotalScore = Score.m_pInstance.m_nCurrentScore;
+        m_fTotalScore = Score.m_pInstance.m_nCurrentScore;
         //计算2星处积累值
-        m_nStar2Score = (int)(m_nTotalScore * 0.5f);
+        m_nStar2Score = (int)(m_fTotalScore * 0.5f);
         //计算滑动速度
-        m_fAddedSpeed = m_nTotalScore / 1.5f;
-        m_nCurrentScore = 0;
+        m_fAddedSpeed = m_fTotalScore / 1.5f;
+        m_fCurrentScore = 0;
 
         m_bIsSurvivalMode = GameRunningData.m_pInstance.m_bIsSurvivalMode;
         
@@ -1478,24 +1478,24 @@ public class GameUIController : MonoBehaviour
     int GetPresentTypeNum(int kLevelId)
     {
         int count = 0;
-        var _tmp = GameRunningData.m_pInstance.PRESENT_INFOS[kLevelId - 1];
-        if (_tmp.m_BombItem > 0)
+        var _presentInfo = GameRunningData.m_pInstance.PRESENT_INFOS[kLevelId - 1];
+        if (_presentInfo.m_BombItem > 0)
         {
             count++;
         }
-        if (_tmp.m_CandyNum > 0)
+        if (_presentInfo.m_CandyNum > 0)
         {
             count++;
         }
-        if (_tmp.m_DoubleHPItem > 0)
+        if (_presentInfo.m_DoubleHPItem > 0)
         {
             count++;
         }
-        if (_tmp.m_GemNum > 0)
+        if (_presentInfo.m_GemNum > 0)
         {
             count++;
         }
-        if (_tmp.m_SlowDownItem > 0)
+        if (_presentInfo.m_SlowDownItem > 0)
         {
             count++;
         }
@@ -1661,32 +1661,32 @@ public class GameUIController : MonoBehaviour
     {
         if (m_bIsAddingScore)
         {
-            m_nCurrentScore += m_fAddedSpeed * Time.deltaTime;
+            m_fCurrentScore += m_fAddedSpeed * Time.deltaTime;
 
             if (!m_bIsSurvivalMode)
             {
-                m_ScoreLable.text = m_nCurrentScore.ToString("f0");
-                if (m_nCurrentScore >= m_nStar2Score && m_bIsShowStarMiddle)
+                m_ScoreLable.text = m_fCurrentScore.ToString("f0");
+                if (m_fCurrentScore >= m_nStar2Score && m_bIsShowStarMiddle)
                 {
                     PlayStarMiddleAnimation();
                     m_bIsShowStarMiddle = false;
                 }
-                else if (m_nCurrentScore >= m_nTotalScore && m_bIsShowStarRight)
+                else if (m_fCurrentScore >= m_fTotalScore && m_bIsShowStarRight)
                 {
                     PlayStarRightAnimation();
                     m_bIsShowStarRight = false;
                 }
 
-                if (m_nCurrentScore >= m_nTotalScore)
+                if (m_fCurrentScore >= m_fTotalScore)
                 {
-                    m_ScoreLable.text = m_nTotalScore.ToString();
+                    m_ScoreLable.text = m_fTotalScore.ToString();
                     m_bIsAddingScore = false;
                     PersistSoundController.m_pInstance.StopSoundByName("GetScoreCount_GameClear");
                     if (m_bIsShowNewHighScore)
                     {
                         PlayNewHighScoreAnimation();
                         m_bIsShowNewHighScore = false;
-                        m_nCurrentScore = 0;
+                        m_fCurrentScore = 0;
                     }
                     else
                     {
@@ -1697,10 +1697,10 @@ public class GameUIController : MonoBehaviour
             }
             else
             {
-                m_ScoreLbl_Survive.text = m_nCurrentScore.ToString("f0");
-                if (m_nCurrentScore >= m_nTotalScore)
+                m_ScoreLbl_Survive.text = m_fCurrentScore.ToString("f0");
+                if (m_fCurrentScore >= m_fTotalScore)
                 {
-                    m_ScoreLbl_Survive.text = m_nTotalScore.ToString();
+                    m_ScoreLbl_Survive.text = m_fTotalScore.ToString();
                     m_bIsAddingScore = false;
                     PersistSoundController.m_pInstance.StopSoundByName("GetScoreCount_GameClear");
                     if (m_bIsShowNewHighScore)

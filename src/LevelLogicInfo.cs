@@ -126,10 +126,10 @@ public class LevelLogicInfo
 	
 	float currentWaveEnemyWaitTime;   //当前波数内阵型出现的等待时间
 
-    public LevelLogicInfo(int kLevelID, int num, string kFormationRange, string kLastFormationRange, float kTotalTime)
+    public LevelLogicInfo(int kLevelID, int kSpawnNum, string kFormationRange, string kLastFormationRange, float kTotalTime)
 	{
 		m_LevelID = kLevelID;
-		m_EnemySpawnNum = num;
+		m_EnemySpawnNum = kSpawnNum;
 		m_SpawnInfo = new SpawnInfo[m_EnemySpawnNum];
 		currentSpawnWave = 0;
 		m_FormationRange = kFormationRange;

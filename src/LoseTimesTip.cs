@@ -22,8 +22,8 @@ public class LoseTimesTip : EnemyTipsBase
             return false;
         }
 
-        int nLongTime = GameRunningData.m_pInstance.m_nLoseTimes;
-        if ((nLongTime - 2) % 4 == 0 || (nLongTime - 3) % 4 == 0)
+        int nLoseTimes = GameRunningData.m_pInstance.m_nLoseTimes;
+        if ((nLoseTimes - 2) % 4 == 0 || (nLoseTimes - 3) % 4 == 0)
         {
             return true;
         }
@@ -34,12 +34,12 @@ public class LoseTimesTip : EnemyTipsBase
 
     protected override void Response()
     {
-        int nLongTime = GameRunningData.m_pInstance.m_nLoseTimes;
-        if ((nLongTime - 2) % 4 == 0)
+        int nLoseTimes = GameRunningData.m_pInstance.m_nLoseTimes;
+        if ((nLoseTimes - 2) % 4 == 0)
         {
             GameUIController.delegate_ShowTip.Invoke(16);
         }
-        else if ((nLongTime - 3) % 4 == 0)
+        else if ((nLoseTimes - 3) % 4 == 0)
         {
             UnityEngine.Random.seed = System.Guid.NewGuid().GetHashCode();
             GameUIController.delegate_ShowTip.Invoke(UnityEngine.Random.Range(0, 3) + 17);

@@ -541,10 +541,10 @@ public class MainGameUIController : MonoBehaviour {
 		InitSkillRedNotice();
 		InitShopBtnRedNotice();
 
-		string s = "x ";
+		string kPrefix = "x ";
 
-		m_CandyLbl.text = s+GameRunningData.m_pInstance.m_nCandyNums.ToString();
-		m_GemLbl.text = s+GameRunningData.m_pInstance.m_nGemNums.ToString();;
+		m_CandyLbl.text = kPrefix+GameRunningData.m_pInstance.m_nCandyNums.ToString();
+		m_GemLbl.text = kPrefix+GameRunningData.m_pInstance.m_nGemNums.ToString();;
 	}
 	#endregion
 

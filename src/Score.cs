@@ -92,14 +92,14 @@ public class Score : MonoBehaviour {
     public int GetStarLevel()
     {
         int nCurrentStarLevel = 1;
-        int nTemp = GetEnemyCountInLevel(LevelManager.m_pInstance.m_LevelLogicInfo);
+        int nEnemyCount = GetEnemyCountInLevel(LevelManager.m_pInstance.m_LevelLogicInfo);
 
         if (FenceMgr.m_pInstance.IsHPFull())
         {
             nCurrentStarLevel++;
         }
 
-        if (m_nMaxCombo >= (int)(nTemp * 0.35f))
+        if (m_nMaxCombo >= (int)(nEnemyCount * 0.35f))
         {
             nCurrentStarLevel++;
         }

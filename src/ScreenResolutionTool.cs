@@ -9,7 +9,7 @@ public class ScreenResolutionTool : MonoBehaviour
 	//这个script是屏幕分辨率的工具，只有在按下指定的键位后才会开启，否则屏幕不会显示
 
 	//这里的变量用于表示是否需要显示当前的屏幕分辨率
-	bool	m_nIsShow;
+	bool	m_bIsShow;
 
 	public GameObject	m_DataTool;//显示Data的对象	
 
@@ -19,18 +19,18 @@ public class ScreenResolutionTool : MonoBehaviour
 		
 		if(Input.GetMouseButtonDown(1))
 		{
-			m_nIsShow = true;
+			m_bIsShow = true;
 			m_DataTool.SetActive(true);
-			Debug.Log("标记是" + m_nIsShow);
+			Debug.Log("标记是" + m_bIsShow);
 		}
 
         if (Input.GetMouseButtonDown(2))
         {
-            m_nIsShow = false;
+            m_bIsShow = false;
             m_DataTool.SetActive(false);
         }
 
-        if (m_nIsShow)
+        if (m_bIsShow)
         {
             // This sets the font size on the shared GUI skin, so every later GUI label drawn with
             // it uses size 30 too.

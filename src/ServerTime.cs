@@ -36,25 +36,25 @@ public class ServerTime : MonoBehaviour
     {
         string url = m_ServerTimeUrl;
         Debug.Log("GetServerTime:" + url);
-        WWW wwwPost = new WWW(url);
+        WWW request = new WWW(url);
 
         float stop = Time.time + waitTime;
-        while (!wwwPost.isDone && stop > Time.time)
+        while (!request.isDone && stop > Time.time)
         {
             yield return new WaitForSeconds(yieldWait);
         }
 
-        if (!wwwPost.isDone)
+        if (!request.isDone)
         {
             dateString = string.Empty;
         }
-        else if (wwwPost.error != null)
+        else if (request.error != null)
         {
             dateString = string.Empty;
         }
-        else if (wwwPost.text.StartsWith("DATE:"))
+        else if (request.text.StartsWith("DATE:"))
         {
-            dateString = wwwPost.text.Replace("DATE:", string.Empty);
+            dateString = request.text.Replace("DATE:", string.Empty);
             Debug.Log("Get Server Time:" + dateString);
             if (OnGetServerTimeSuccess != null)
             {

@@ -477,9 +477,9 @@ public class UpgradeUIController : MonoBehaviour
 		{
 			LabelTool.ReplaceLblStr(m_TitleLabel, new string[]{strName, nCurrentLevel.ToString()});
 
-			int n = m_TitleLabel.text.IndexOf("Lv.");
+			int nLvPos = m_TitleLabel.text.IndexOf("Lv.");
 			
-			m_TitleLabel.text = m_TitleLabel.text.Substring(0, n);
+			m_TitleLabel.text = m_TitleLabel.text.Substring(0, nLvPos);
 		}
 		else
 		{

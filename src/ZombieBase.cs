@@ -240,8 +240,8 @@ public class ZombieBase : SceneObject
     #region 基本运动
     public virtual void Largen()
     {
-        float nEnemyPos = transform.position.y;
-        if (nEnemyPos >= Common.FAREST_POS_Y || nEnemyPos <= Common.NEAREST_POS_Y)
+        float fEnemyPosY = transform.position.y;
+        if (fEnemyPosY >= Common.FAREST_POS_Y || fEnemyPosY <= Common.NEAREST_POS_Y)
             return;
 
         float fratio = (Common.FAREST_POS_Y - gameObject.transform.position.y) / m_fDistance;
@@ -329,8 +329,8 @@ public class ZombieBase : SceneObject
     #endregion
     public virtual void BeBombed(MessageBase kMsg)
     {
-        MessageBattleInfo kBuildInfo = (MessageBattleInfo)kMsg;
-        m_FlyDirection = kBuildInfo.m_FlyDirection;
+        MessageBattleInfo kBattleInfo = (MessageBattleInfo)kMsg;
+        m_FlyDirection = kBattleInfo.m_FlyDirection;
         ChangeState(ENEMY_STATE.STATE_FLY);
     }
 

@@ -16,12 +16,12 @@ public class ZombieGem : ZombieBase
         UnityEngine.Random.seed = (int)DateTime.Now.Ticks;
 
         // 只掉落一颗宝石
-        const int kCandyCount = 1;
-        for (int i = 0; i < kCandyCount; i++)
+        const int kGemCount = 1;
+        for (int i = 0; i < kGemCount; i++)
         {
-            GameObject kCandy = DropItemManager.m_pInstance.GetDropItemFromPool(DropItem_Type.DROPITEM_GEM);
-            SetGemPos(kCandy);
-            kCandy.SendMessage("ItemDrop");
+            GameObject kGem = DropItemManager.m_pInstance.GetDropItemFromPool(DropItem_Type.DROPITEM_GEM);
+            SetGemPos(kGem);
+            kGem.SendMessage("ItemDrop");
         }
 
         SoundController.m_pInstance.PlaySoundByName("Candy");
@@ -32,10 +32,10 @@ public class ZombieGem : ZombieBase
         m_pState.ProcessLogic();
     }
 
-    protected void SetGemPos(GameObject kCandy)
+    protected void SetGemPos(GameObject kGem)
     {
         UnityEngine.Random.seed = Guid.NewGuid().GetHashCode();
-        kCandy.transform.localPosition = transform.position + new Vector3(UnityEngine.Random.Range(-0.3f, 0.3f), UnityEngine.Random.Range(-0.3f, 0.3f), 10000f);
+        kGem.transform.localPosition = transform.position + new Vector3(UnityEngine.Random.Range(-0.3f, 0.3f), UnityEngine.Random.Range(-0.3f, 0.3f), 10000f);
     }
 
     #region 进入死亡状态的方式
