@@ -340,10 +340,7 @@ public class CurrencyUIController : MonoBehaviour {
         MainSceneCurrencyShop.GetInstance().GetCandy(size);
         m_CandyNum.text = "x " + GameRunningData.m_pInstance.m_nCandyNums.ToString();
 
-        string str = string.Empty;
-        str = "Tapjoy:You just obtained\n" + size + " candies .\nHave fun!";
-
-        m_ReminderLbl.text = str;
+        m_ReminderLbl.text = "Tapjoy:You just obtained\n" + size + " candies .\nHave fun!";
         m_ReminderWindow.SetActive(true);
     }
 

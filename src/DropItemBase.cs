@@ -102,7 +102,7 @@ public class DropItemBase : MonoBehaviour {
 	void Start () {
 		Init();
 
-		m_Animator = GetComponent<Animator>() as Animator;
+		m_Animator = GetComponent<Animator>();
 	}
 
 	protected virtual void ProcessLogic(){

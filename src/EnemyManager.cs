@@ -95,8 +95,7 @@ public class EnemyManager : MonoBehaviour {
         }
         m_bInitRebornInfo = true;
 
-        Vector3 _CurrentPos = GetEnemyPos(kHNum, kVNum, kInEnemyInfo.m_EnemyType);
-        EnemyObj.transform.position = _CurrentPos;
+        EnemyObj.transform.position = GetEnemyPos(kHNum, kVNum, kInEnemyInfo.m_EnemyType);
         EnemyObj.transform.localScale = new Vector3(Common.ORIGIN_SCALE, Common.ORIGIN_SCALE, 1);
     }
 
@@ -373,8 +372,7 @@ public class EnemyManager : MonoBehaviour {
             if (m_nCurrentSpawnCounter == 0 || m_TimeCount > m_EnemyFrequency && m_nCurrentSpawnCounter < m_LevelLogicInfo.m_EnemySpawnNum
                 ||(m_EnemyAlive.Count == 0 && m_nCurrentWaveCreatedEnemyCount == m_LevelLogicInfo.m_SpawnInfo[m_nCurrentSpawnCounter - 1].m_EnemyCount && m_nCurrentSpawnCounter < m_LevelLogicInfo.m_EnemySpawnNum))
             {//刷新下一波，不是Survivor
-                bool _NextSpawn = CreateEnemyWave();
-                if (_NextSpawn) {
+                if (CreateEnemyWave()) {
                     m_TimeCount = 0;
                     if (enemyProgressBar != null)
                     {
@@ -400,8 +398,7 @@ public class EnemyManager : MonoBehaviour {
             if (m_nCurrentSpawnCounter == 0 || m_TimeCount > m_EnemyFrequency 
             || (m_EnemyAlive.Count == 0 && m_nCurrentWaveCreatedEnemyCount == m_LevelLogicInfo.m_SpawnInfo[m_nCurrentSpawnCounter - 1].m_EnemyCount && m_nCurrentSpawnCounter < m_LevelLogicInfo.m_EnemySpawnNum))
             {//刷新下一波
-                bool _NextSpawn = CreateEnemyWave();
-                if (_NextSpawn)
+                if (CreateEnemyWave())
                 {
                     m_TimeCount = 0;
                     m_nCurrentSpawnCounterShownInSurive++;

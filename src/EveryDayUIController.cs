@@ -116,8 +116,7 @@ public class EveryDayUIController : MonoBehaviour {
 	{
 		Debug.Log ("_currentDay is : " + GameRunningData.m_pInstance.m_nCurrentDay);
 		int index = GameRunningData.m_pInstance.m_nCurrentDay -1;//当前是第index 天，也表示前index天已经领取了。。。除非是是当日已经领取了。。。
-		int currentday = index +1;
-		Debug.Log ("当前登录的是第 : " + currentday + " 天");
+		Debug.Log ("当前登录的是第 : " + (index + 1) + " 天");
 		Debug.Log ("当前是否已经领取过登录奖励" + GameRunningData.m_pInstance.m_bIsGot);
 		for(int i = 0; i < index; i++)
 		{

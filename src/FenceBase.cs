@@ -52,8 +52,7 @@ public class FenceBase : SceneObject {
 	protected int GetAddedHP(){
 		int fenceIndex = (int)GameRunningData.m_pInstance.m_CurrentFenceType;
 		int fenceLevel = GameRunningData.m_pInstance.m_CurrentFenceLevels[fenceIndex];
-		int val = Common.FENCE_UPGRADE_PROPERTY_ADDED[fenceIndex, fenceLevel - 1];
-		return  val;
+		return Common.FENCE_UPGRADE_PROPERTY_ADDED[fenceIndex, fenceLevel - 1];
 	}
 
 	public void AddHP(int kAddedHp)
@@ -80,9 +79,7 @@ public class FenceBase : SceneObject {
 		
 		Debug.Log("FenceHP : " + m_nHP);
 		
-		MESSAGE_TYPE msg = kMsg.GetMessageType();
-		
-		if (msg == MESSAGE_TYPE.MESSAGE_ATTACK)
+		if (kMsg.GetMessageType() == MESSAGE_TYPE.MESSAGE_ATTACK)
 		{
 			MessageBattleInfo battleMsg = (MessageBattleInfo) kMsg;
 			ChangeState(ComputeState(battleMsg.m_nAttackValue));
@@ -197,9 +194,9 @@ public class FenceBase : SceneObject {
 		
 		for (int i = 0; i < curAliveEnemy.Count; ++i)
 		{
-			GameObject enemy = curAliveEnemy[i] as GameObject;
+			GameObject enemy = curAliveEnemy[i];
 			
-			ZombieBase zombie = enemy.GetComponent<ZombieBase>() as ZombieBase;
+			ZombieBase zombie = enemy.GetComponent<ZombieBase>();
 			
 			Animator anim = enemy.GetComponent<Animator>();
 			

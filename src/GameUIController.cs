@@ -313,8 +313,7 @@ public class GameUIController : MonoBehaviour
 
     void CloseGameWinWindow()
     {
-        var _animator = m_NewHighScore.GetComponent<Animator>();
-        _animator.SetBool("finished", true);
+        m_NewHighScore.GetComponent<Animator>().SetBool("finished", true);
         m_GameWinWindow.SetActive(false);
     }
     #endregion
@@ -554,8 +553,7 @@ public class GameUIController : MonoBehaviour
 			Chartboost.showInterstitial(CBLocation.GameOver);
 		}
 
-		var _currentLevel = GameRunningData.m_pInstance.m_nCurrentSelectLevel;
-        if (_currentLevel == 96)
+        if (GameRunningData.m_pInstance.m_nCurrentSelectLevel == 96)
         {
             GameRunningData.m_pInstance.m_nWhichWindow = 0;
             Application.LoadLevel("Main");
@@ -1514,7 +1512,7 @@ public class GameUIController : MonoBehaviour
             case 1:
                 for (int i = 0; i < 5; i++)
                 {
-                    if ((int)_PresentList[i] > 0)
+                    if (_PresentList[i] > 0)
                     {
                         m_SingleSprite.spriteName = PRESENT_SPRITE_NAMES[i];
                         InitSpriteSize(m_SingleSprite, i);
@@ -1527,7 +1525,7 @@ public class GameUIController : MonoBehaviour
                 int _doubleIndex = 0;
                 for (int i = 0; i < 5; i++)
                 {
-                    if ((int)_PresentList[i] > 0)
+                    if (_PresentList[i] > 0)
                     {
                         m_DoubleSprite[_doubleIndex].spriteName = PRESENT_SPRITE_NAMES[i];
                         InitSpriteSize(m_DoubleSprite[_doubleIndex], i);
@@ -1541,7 +1539,7 @@ public class GameUIController : MonoBehaviour
                 int _triIndex = 0;
                 for (int i = 0; i < 5; i++)
                 {
-                    if ((int)_PresentList[i] > 0)
+                    if (_PresentList[i] > 0)
                     {
                         m_TriSprite[_triIndex].spriteName = PRESENT_SPRITE_NAMES[i];
                         InitSpriteSize(m_TriSprite[_triIndex], i);

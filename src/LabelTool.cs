@@ -12,23 +12,18 @@ public static class LabelTool
 	static string ReplaceLabelStrWithData(string kOriginStr, string[] kValue)
 	{
 		Debug.Log("执行占位符替换");
-		string kReturnStr = string.Empty;
-		
 		// Only one to three values are supported. Any other count, including an empty array, logs
 		// two errors and returns null, and ReplaceLblStr then writes that null into the label.
 		switch (kValue.Length)
 		{
 			case 1:
-				kReturnStr = string.Format(kOriginStr, kValue[0]);
-			return kReturnStr;
+			return string.Format(kOriginStr, kValue[0]);
 				
 			case 2:
-				kReturnStr = string.Format(kOriginStr, kValue[0], kValue[1]);
-			return kReturnStr;
+			return string.Format(kOriginStr, kValue[0], kValue[1]);
 				
 			case 3:
-				kReturnStr = string.Format(kOriginStr, kValue[0], kValue[1], kValue[2]);
-			return kReturnStr;
+			return string.Format(kOriginStr, kValue[0], kValue[1], kValue[2]);
 				
 			default:
 				Debug.LogError("该文本内容是 : " + kOriginStr);
@@ -65,7 +60,6 @@ public static class LabelTool
     public static string ChangeFormat_FloatToPercent(float kValue)
     {
         // For example, 0.5 becomes "50%"; no rounding is applied.
-        string kPercent = kValue * 100 + "%";
-        return kPercent;
+        return kValue * 100 + "%";
     }
 }

@@ -59,6 +59,6 @@ public class LogoGUI : MonoBehaviour
 
     void OnGUI()
     {
-        GUI.DrawTexture(new Rect(0f,0f,(float)Screen.width,(float)Screen.height),currentTexture,ScaleMode.ScaleAndCrop,false);
+        GUI.DrawTexture(new Rect(0f,0f,Screen.width,Screen.height),currentTexture,ScaleMode.ScaleAndCrop,false);
     } 
 }

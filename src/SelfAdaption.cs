@@ -31,8 +31,7 @@ public class SelfAdaption : MonoBehaviour
 
 		Debug.Log("当前设备的宽高比是 ： " + m_Aspect);
         // Only X is scaled; when the aspect equals Common.ASPECT the scale is 1.
-        float m_kScale = m_Aspect / Common.ASPECT;
-        m_AdaptionObjRoot.transform.localScale = new Vector3(m_kScale, 1, 1);
+        m_AdaptionObjRoot.transform.localScale = new Vector3(m_Aspect / Common.ASPECT, 1, 1);
 
         
     }
@@ -42,9 +41,7 @@ public class SelfAdaption : MonoBehaviour
     {
         m_Aspect = Camera.main.aspect;
 		
-		float m_kScale = m_Aspect / Common.ASPECT;
-		
-		kTransform.localScale = new Vector3(m_kScale, 1, 1);
+		kTransform.localScale = new Vector3(m_Aspect / Common.ASPECT, 1, 1);
     }
 
 	// Use this for initialization

@@ -65,15 +65,13 @@ public class SkillStore
 
     public int GetRecommendCandyNum()
     {
-        int recNum = m_nNeedCandy - GameRunningData.m_pInstance.m_nCandyNums;
-        return recNum;
+        return m_nNeedCandy - GameRunningData.m_pInstance.m_nCandyNums;
 
     }
 
     public int GetRecommendGemNum()
     {
-        int recNum = m_nNeedGem - GameRunningData.m_pInstance.m_nGemNums;
-        return recNum;
+        return m_nNeedGem - GameRunningData.m_pInstance.m_nGemNums;
     }
 
     public void ConsumeCurrency()          // 消费货币， 调用这个之前，一定要调一下IsCurrencyEnough，来保证这个函数能够正常执行

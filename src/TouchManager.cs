@@ -92,8 +92,7 @@ public class TouchManager : MonoBehaviour
                 Touch touch = Input.GetTouch(i);
                 if (touch.phase == TouchPhase.Began)
                 {
-                    Vector3 _v3TouchPos = new Vector3(touch.position.x, touch.position.y);
-                    Ray _ray = Camera.main.ScreenPointToRay(_v3TouchPos);
+                    Ray _ray = Camera.main.ScreenPointToRay(new Vector3(touch.position.x, touch.position.y));
                     RaycastHit _hitInfo;
 
                     // A miss returns from the whole method, so touches after this index are not

@@ -492,7 +492,6 @@ public class UpgradeUIController : MonoBehaviour
 	// ------------------ 显示技能介绍信息 ---------------------------------------
 	private void ShowContentInfo()
 	{
-		string str= string.Empty;
 		switch (m_CurrentSelectedSkillType) 
 		{
 		case SKILL_TYPE.SKILL_FENCE:
@@ -813,7 +812,6 @@ public class UpgradeUIController : MonoBehaviour
         m_SkillInfoTitleLoc.value = Localization.Get("Upgrade_Skill_Info");
         LANGUAGE_TYPE type      = LocalizationController.m_pInstance.m_DefaultLanguage;
         LabelTool.ReplaceLblStr(m_SkillInfoTitle, new string[] { m_SkillNamesDic[type][(int)m_CurrentSelectedSkillType, m_nCurrentSelectedSkillGroup - 1], nCurrentLvl.ToString() });
-        string strInfo = string.Empty;
         if (m_CurrentSelectedSkillType == SKILL_TYPE.SKILL_FENCE)
         {
             // 防御术

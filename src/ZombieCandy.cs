@@ -27,8 +27,7 @@ public class ZombieCandy : ZombieBase
         {
             GameObject kCandy = DropItemManager.m_pInstance.GetDropItemFromPool(DropItem_Type.DROPITEM_CANDY);
             SetCandyPos(kCandy);
-            DropItemBase kTmpDropItemBase = kCandy.GetComponent<DropItemBase>();
-            kTmpDropItemBase.ItemDrop();
+            kCandy.GetComponent<DropItemBase>().ItemDrop();
         }
         SoundController.m_pInstance.PlaySoundByName("Candy");
     }

@@ -76,8 +76,7 @@ public class ZombieGhost : ZombieBase
     public override void ProcessMessageWithSkill(MessageBase kMsg)
     {
         GameObject kInvincibleEffect = EffectManager.m_pInstance.GetEffectFromPool(EFFECT_TYPE.INVINCIBLE_CLICKED);
-        InvincibleEffect kInvincible = kInvincibleEffect.GetComponent<InvincibleEffect>();
-        kInvincible.PlayEffect(m_BlockingPos.position);
+        kInvincibleEffect.GetComponent<InvincibleEffect>().PlayEffect(m_BlockingPos.position);
     }
 
     public override void ProcessLogicWithSkill()
