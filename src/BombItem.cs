@@ -52,7 +52,7 @@ public class BombItem : MonoBehaviour
 		Handheld.Vibrate();
 		
 		// Index 0 holds the bomb count, lowered by one per use.
-		GameRunningData.m_pInstance.m_ItemNums[0] -= 1;
+		GameRunningData.m_pInstance.m_ItemNums[(int)ITEM_TYPE.ITEM_BOMB] -= 1;
 		AchievementManager.GetInstance().CountAchData(ACHIEVEMENT_TYPE.BOMB_USED, 1);
 		// The profile is written only on the first use, so later uses skip the save.
 		if(!GameRunningData.m_pInstance.m_bBombItemFirstUsed)

@@ -26,7 +26,7 @@ public class BombUseTip : EnemyTipsBase
         {
             return false;
         }
-        else if (!GameRunningData.m_pInstance.m_bBombItemFirstUsed && GameRunningData.m_pInstance.m_ItemNums[0] != 0)
+        else if (!GameRunningData.m_pInstance.m_bBombItemFirstUsed && GameRunningData.m_pInstance.m_ItemNums[(int)ITEM_TYPE.ITEM_BOMB] != 0)
         {
             return true;
         }

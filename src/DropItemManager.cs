@@ -66,10 +66,10 @@ public class DropItemManager : MonoBehaviour {
 	{
 		for (int i = 0; i < 25; ++i)
 		{
-			GameObject newCandy = Instantiate(m_DropItemData[0], Common.DEAD_EFFECT_POS, Quaternion.identity) as GameObject;
+			GameObject newCandy = Instantiate(m_DropItemData[(int)DropItem_Type.DROPITEM_CANDY], Common.DEAD_EFFECT_POS, Quaternion.identity) as GameObject;
 			m_DropItemDeadPool.Add(newCandy);
 
-			GameObject newGem = Instantiate(m_DropItemData[1], Common.DEAD_EFFECT_POS, Quaternion.identity) as GameObject;
+			GameObject newGem = Instantiate(m_DropItemData[(int)DropItem_Type.DROPITEM_GEM], Common.DEAD_EFFECT_POS, Quaternion.identity) as GameObject;
 			m_DropItemDeadPool.Add(newGem);
 		}
 	}

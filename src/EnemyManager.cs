@@ -105,7 +105,7 @@ public class EnemyManager : MonoBehaviour {
         if (kEnemyInfo.m_WaitTime == 0.0f)
             CreateEnemy(kEnemyInfo.m_x, kEnemyInfo.m_y, kEnemyInfo);
         else
-            m_TimerList.Add(new TimerSpawn(new TimerSpawn.callFunc(this.CreateEnemy), kEnemyInfo.m_WaitTime, true, -1, -1, kEnemyInfo));
+            m_TimerList.Add(new TimerSpawn(new TimerSpawn.callFunc(this.CreateEnemy), kEnemyInfo.m_WaitTime, true, Common.SPAWN_TYPE_RANDOM, Common.SPAWN_TYPE_RANDOM, kEnemyInfo));
     }
 
     //根据编号取得出生坐标
@@ -403,7 +403,7 @@ public class EnemyManager : MonoBehaviour {
                     m_TimeCount = 0;
                     m_nCurrentSpawnCounterShownInSurive++;
                     RefreshSurvivalLevelInfo(m_nCurrentSpawnCounterShownInSurive);
-                    if (m_nCurrentSpawnCounter >= 100)
+                    if (m_nCurrentSpawnCounter >= LevelStaticData.SURVIVAL_WAVES)
                     {
                         //最后一波是第100波
                         m_nCurrentSpawnCounter = 80;

@@ -61,7 +61,7 @@ public class EveryDayLogin : MonoBehaviour {
 	{
 		Debug.Log("UpdateNextDayLogin");
 		
-		GameRunningData.m_pInstance.m_nCurrentDay = (GameRunningData.m_pInstance.m_nCurrentDay % 7) + 1;
+		GameRunningData.m_pInstance.m_nCurrentDay = (GameRunningData.m_pInstance.m_nCurrentDay % Common.TOTAL_DAYS) + 1;
 		
 		if (GameRunningData.m_pInstance.m_nCurrentDay == 1)
 		{

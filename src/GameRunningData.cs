@@ -73,7 +73,7 @@ public class GameRunningData : MonoBehaviour
 	public int m_nSurviveMaxScore;								//生存模式历史最高分
 	public int m_nSurviveMaxCombo;								//生存模式历史最高连击
 	public int m_nSurviveMaxWave;								//生存模式历史最高墓碑波
-	public PresentInfo[] PRESENT_INFOS = new PresentInfo[96];   //定义所有关卡的奖品信息
+	public PresentInfo[] PRESENT_INFOS = new PresentInfo[LevelStaticData.LEVEL_COUNT];   //定义所有关卡的奖品信息
 	public bool[] m_bIsPresentGiven;
 	public int[] m_AchievementProgress_Category;				//成就进度记录
 	public bool[] m_AchievementIsGot;							//成就获得情况记录
@@ -109,15 +109,15 @@ public class GameRunningData : MonoBehaviour
     // Initialize all the variables
     void Init()
     {
-        m_LevelRates = new int[96];
-        m_LevelGrades = new int[96];
+        m_LevelRates = new int[LevelStaticData.LEVEL_COUNT];
+        m_LevelGrades = new int[LevelStaticData.LEVEL_COUNT];
         m_ItemNums = new int[Common.ITEM_COUNT];
         m_CurrentFenceLevels = new int[3];
         m_CurrentLightningLevels = new int[3];
         m_CurrentBuffLevels = new int[3];
         m_isBuffUsed = new bool[3];
         InitNewEnemyTypeInLevel();
-		m_bIsPresentGiven = new bool[96];
+		m_bIsPresentGiven = new bool[LevelStaticData.LEVEL_COUNT];
 		InitPresentInfo();
 		m_AchievementProgress_Category = new int[(int)ACHIEVEMENT_TYPE.ACHIEVEMENT_TYPE_COUNT];
 		m_AchievementIsGot = new bool[AchievementManager.GetInstance().GetAchievementsCount()];
@@ -141,7 +141,7 @@ public class GameRunningData : MonoBehaviour
 
     void InitPresentInfo()
     {
-        for (int i = 0; i < 96; i++)
+        for (int i = 0; i < LevelStaticData.LEVEL_COUNT; i++)
         {
             PRESENT_INFOS[i] = new PresentInfo();
         }

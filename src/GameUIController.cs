@@ -481,7 +481,7 @@ public class GameUIController : MonoBehaviour
     int GetCurTotalStar()
     {
         int _totalStar = 0;
-        for (int i = 0; i < 96; i++)
+        for (int i = 0; i < LevelStaticData.LEVEL_COUNT; i++)
         {
             _totalStar += GameRunningData.m_pInstance.m_LevelRates[i];
         }
@@ -553,7 +553,7 @@ public class GameUIController : MonoBehaviour
 			Chartboost.showInterstitial(CBLocation.GameOver);
 		}
 
-        if (GameRunningData.m_pInstance.m_nCurrentSelectLevel == 96)
+        if (GameRunningData.m_pInstance.m_nCurrentSelectLevel == LevelStaticData.LEVEL_COUNT)
         {
             GameRunningData.m_pInstance.m_nWhichWindow = 0;
             Application.LoadLevel("Main");
@@ -1603,7 +1603,7 @@ public class GameUIController : MonoBehaviour
 
         }
         //关闭完第96关切弹出来一个弹窗
-        if (GameRunningData.m_pInstance.m_nCurrentSelectLevel == 96 && !GameRunningData.m_pInstance.m_bIsStoryLevelAllPassed)
+        if (GameRunningData.m_pInstance.m_nCurrentSelectLevel == LevelStaticData.LEVEL_COUNT && !GameRunningData.m_pInstance.m_bIsStoryLevelAllPassed)
         {
             m_JumpWins[3].SetActive(true);
             SoundController.m_pInstance.PlaySoundByName("Star3_Light");

@@ -205,7 +205,7 @@ public class LevelLogicInfo
 
 	private void  AddFormationToSurvivalList(List<int>	kWaveList)
 	{
-		for (int i = 0; i < 100; i++)
+		for (int i = 0; i < LevelStaticData.SURVIVAL_WAVES; i++)
 		{
 			kWaveList.Add(LevelStaticData.m_SurvivalFormationRange[i]);
 		}

@@ -324,7 +324,7 @@ public class MainGameUIController : MonoBehaviour {
 		m_nStarNums = 0;
 		// Sums the ratings of 96 levels; 288 is 96 times the three stars a button can show.
 		// Example: 40 levels at 3 stars give 120/288.
-		for(int i=0; i<96; i++){
+		for(int i=0; i<LevelStaticData.LEVEL_COUNT; i++){
 			m_nStarNums+=GameRunningData.m_pInstance.m_LevelRates[i];
 		}
 		m_StarDataLbl.text = m_nStarNums+"/"+288;
@@ -459,7 +459,7 @@ public class MainGameUIController : MonoBehaviour {
 	public void OnClick_ShowLevelRate(){
 		// Sends each of the 96 buttons its own rating, so m_LevelButtons must hold at least 96
 		// entries in level order.
-		for(int i=0;i<96;i++){
+		for(int i=0;i<LevelStaticData.LEVEL_COUNT;i++){
 			m_LevelButtons[i].SendMessage("MSG_ShowStarRate",GameRunningData.m_pInstance.m_LevelRates[i]);
 		}
 	}

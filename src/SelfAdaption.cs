@@ -84,6 +84,6 @@ public class SelfAdaption : MonoBehaviour
 		// A 9:16 portrait camera (aspect 0.5625) gives 0.0375, so left objects move right and
 		// right objects move left by 0.1125 units. Any aspect above 0.6 moves them outward
 		// instead.
-		return 0.6f - Camera.main.aspect;	
+		return Common.ASPECT - Camera.main.aspect;	
 	}
 }

@@ -25,7 +25,7 @@ public class ShowFPS : MonoBehaviour
         GUI.skin.label.fontSize = 30;
 		// Both LevelManager and GameRunningData instances must exist, and the stored level index
 		// is shown plus one.
-		GUI.Label(new Rect(0,0,200,200),"FPS : " + m_fFps.ToString("f2") + " \n波数 ： " + LevelManager.m_pInstance.m_nCurrentWave + "\n当前关卡 ： " + (GameRunningData.m_pInstance.m_nCurrentSelectLevel + 1) + "\n总关卡数 : " + 96);
+		GUI.Label(new Rect(0,0,200,200),"FPS : " + m_fFps.ToString("f2") + " \n波数 ： " + LevelManager.m_pInstance.m_nCurrentWave + "\n当前关卡 ： " + (GameRunningData.m_pInstance.m_nCurrentSelectLevel + 1) + "\n总关卡数 : " + LevelStaticData.LEVEL_COUNT);
 	}
 	
 	// Update is called once per frame

@@ -445,7 +445,7 @@ public class UpgradeUIController : MonoBehaviour
 			m_nCurrentSkillLevel = GameRunningData.m_pInstance.m_CurrentFenceLevels[m_nCurrentSelectedSkillGroup - 1];
 
 			
-			strName = m_SkillNamesDic[LocalizationController.m_pInstance.m_DefaultLanguage][0, m_nCurrentSelectedSkillGroup - 1];
+			strName = m_SkillNamesDic[LocalizationController.m_pInstance.m_DefaultLanguage][(int)SKILL_TYPE.SKILL_FENCE, m_nCurrentSelectedSkillGroup - 1];
 
 
 			break;
@@ -453,14 +453,14 @@ public class UpgradeUIController : MonoBehaviour
 			
 			m_nCurrentSkillLevel = GameRunningData.m_pInstance.m_CurrentLightningLevels[m_nCurrentSelectedSkillGroup - 1];
 			
-			strName = m_SkillNamesDic[LocalizationController.m_pInstance.m_DefaultLanguage][1, m_nCurrentSelectedSkillGroup - 1];
+			strName = m_SkillNamesDic[LocalizationController.m_pInstance.m_DefaultLanguage][(int)SKILL_TYPE.SKILL_LIGHTNING, m_nCurrentSelectedSkillGroup - 1];
 			
 			break;
 		case SKILL_TYPE.SKILL_BUFF:
 			
 			m_nCurrentSkillLevel = GameRunningData.m_pInstance.m_CurrentBuffLevels[m_nCurrentSelectedSkillGroup - 1];
 			
-			strName = m_SkillNamesDic[LocalizationController.m_pInstance.m_DefaultLanguage][2, m_nCurrentSelectedSkillGroup - 1];
+			strName = m_SkillNamesDic[LocalizationController.m_pInstance.m_DefaultLanguage][(int)SKILL_TYPE.SKILL_BUFF, m_nCurrentSelectedSkillGroup - 1];
 			
 			break;
 		default:
@@ -509,7 +509,7 @@ public class UpgradeUIController : MonoBehaviour
 				{
 					// 钢栅栏
 					m_ContentLoc.value = Localization.Get("Fence_Iron_Content_Lv");
-					LabelTool.ReplaceLblStr(m_ContentLabel, new string[]{Common.FENCE_UPGRADE_PROPERTY_ADDED[1, Mathf.Min(m_nCurrentSkillLevel, 6)].ToString(), Common.FENCE_UPGRADE_ZOMBIE_DEFENCE[1, Mathf.Min(m_nCurrentSkillLevel, 6)].ToString()});
+					LabelTool.ReplaceLblStr(m_ContentLabel, new string[]{Common.FENCE_UPGRADE_PROPERTY_ADDED[(int)FENCE_TYPE.FENCE_IRON, Mathf.Min(m_nCurrentSkillLevel, 6)].ToString(), Common.FENCE_UPGRADE_ZOMBIE_DEFENCE[(int)FENCE_TYPE.FENCE_IRON, Mathf.Min(m_nCurrentSkillLevel, 6)].ToString()});
 				}
 			}
 			else if (m_nCurrentSelectedSkillGroup == 3)
@@ -522,7 +522,7 @@ public class UpgradeUIController : MonoBehaviour
 				{
 					// 龙鳞术
 					m_ContentLoc.value = Localization.Get("Fence_Dragon_Content_Lv");
-					LabelTool.ReplaceLblStr(m_ContentLabel, new string[]{Common.FENCE_UPGRADE_PROPERTY_ADDED[2, Mathf.Min(m_nCurrentSkillLevel, 6)].ToString(), Common.FENCE_UPGRADE_ZOMBIE_DEFENCE[2, Mathf.Min(m_nCurrentSkillLevel, 6)].ToString()});
+					LabelTool.ReplaceLblStr(m_ContentLabel, new string[]{Common.FENCE_UPGRADE_PROPERTY_ADDED[(int)FENCE_TYPE.FENCE_DRAGON, Mathf.Min(m_nCurrentSkillLevel, 6)].ToString(), Common.FENCE_UPGRADE_ZOMBIE_DEFENCE[(int)FENCE_TYPE.FENCE_DRAGON, Mathf.Min(m_nCurrentSkillLevel, 6)].ToString()});
 				}
 			}	
 			break;
@@ -734,7 +734,7 @@ public class UpgradeUIController : MonoBehaviour
 		switch (m_CurrentSelectedSkillType) 
 		{
 		case SKILL_TYPE.SKILL_FENCE:
-			nIndex      = 0;
+			nIndex      = (int)SKILL_TYPE.SKILL_FENCE;
 			strSkillRename = FENCE_NAMES[nLevelIndex] + " level " + nBuildingLevelsReq;
 			
 
@@ -749,7 +749,7 @@ public class UpgradeUIController : MonoBehaviour
 			
 			break;
 		case SKILL_TYPE.SKILL_LIGHTNING:
-			nIndex      = 1;
+			nIndex      = (int)SKILL_TYPE.SKILL_LIGHTNING;
 			strSkillRename = LIGHTNING_NAMES[nLevelIndex] + " level " + nBuildingLevelsReq;  
 			
 			if (GameRunningData.m_pInstance.m_CurrentLightningLevels[nLevelIndex] >= nBuildingLevelsReq)
@@ -764,7 +764,7 @@ public class UpgradeUIController : MonoBehaviour
 			break;
 
 		case SKILL_TYPE.SKILL_BUFF:
-			nIndex      = 2;
+			nIndex      = (int)SKILL_TYPE.SKILL_BUFF;
 			strSkillRename = BUFF_NAMES[nLevelIndex] + " level " + nBuildingLevelsReq;
 			
 			if (GameRunningData.m_pInstance.m_CurrentBuffLevels[nLevelIndex] >= nBuildingLevelsReq)

@@ -20,7 +20,7 @@ public class ZombieGhost : ZombieBase
     {
         m_EnemyType = ENEMY_TYPE.ENEMY_ZOMBIE_GHOST;
         UnityEngine.Random.seed = Guid.NewGuid().GetHashCode();
-        m_fSkillPosY = UnityEngine.Random.Range(1.5f, -2f);
+        m_fSkillPosY = UnityEngine.Random.Range(Common.GHOST_SKILL_BEGIN_POSY, Common.GHOST_SKILL_END_POSY);
         m_bIsReleaseSkill = false;
     }
     protected override void MSG_REBORN(MOVE_TYPE kMoveType)
